@@ -1,0 +1,18 @@
+using Fendemex.ComLibrary.Phoenix.Settings;
+
+namespace Fendemex.Mobile.Squad.BusinessLogic.Customization.FilterSets
+{
+    /// <summary>
+    /// Only melody set name, sequence and audio are written. Mapping, audio names and capabilities
+    /// are only read.
+    /// </summary>
+    class MelodyDefinitionWriteFilterSet : ConfigurationFilterSet
+    {
+        public MelodyDefinitionWriteFilterSet() : base(ConfigurationFilterSet.Mode.BlackList)
+        {
+            this.Add($@"/Configuration/Settings/Melody/Set{@"\d+"}/Name");
+            this.Add($@"/Configuration/Settings/Melody/Set{@"\d+"}/Sequence");
+            this.Add($@"/Configuration/Settings/Melody/Set{@"\d+"}/Audio");
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using Splat;
+using Arendi.BleLibrary.Extention;
+
+namespace Fendemex.Mobile.Squad.Bluetooth.Pagers
+{
+	/// <summary>
+	/// Event data naming one pager; it never holds null.
+	/// </summary>
+	public class PagerEventArgs : EventArgs
+	{
+		#region - Public Properties -
+
+		public IPager Pager { get; }
+
+		#endregion
+
+		#region - Constructors -
+
+		public PagerEventArgs(IPager pager)
+		{
+			if (pager == null)
+			{
+                throw new ArgumentNullException(nameof(pager));
+			}
+
+			Pager = pager;
+		}
+
+		#endregion
+
+		public override string ToString() => $"Pager='{Pager}'";
+	}
+}

@@ -1,0 +1,25 @@
+namespace Fendemex.ComLibrary.Phoenix.Transformation
+{
+    internal class Block1100_113F_V4 : Block
+    {
+        /// <summary>
+        /// Layout version 4 has no schedule and a 54-byte record, so (54 - 22) * 8 = 256 bundle
+        /// bits start at byte 22.
+        /// </summary>
+        public Block1100_113F_V4()
+            : base(0x1100, 0x113F, 4, 54)
+        {
+            AddSetting(new BlockElementString(this, 0, 21, "/Configuration/Settings/Profile/Set{0}/Name", string.Empty));
+            AddSetting(new BlockElementBitfield(this, 21, 0, 1, "/Configuration/Settings/Profile/Set{0}/Type", 0));
+            // The offsets match version 3; only the record size, and with it the bundle count,
+            // differs.
+            for (int num = 0; num < (Size - 22) * 8; num++)
+            {
+                int byteOffset = 22 + (num / 8);
+                int bitmask = num % 8;
+                AddSetting(new BlockElementBitfield(this, byteOffset, bitmask, 1, string.Format("/Configuration/Settings/Profile/Set{0}/Bundle{1}", "{0}", num), 0, 0, 1));
+            }
+            AddCapability("/Configuration/Capabilities/Profile/Set/Name/Length", 21);
+        }
+    }
+}

@@ -1,0 +1,26 @@
+namespace Fendemex.ComLibrary.Phoenix.Transformation
+{
+    internal class Block1100_113F_V6 : Block
+    {
+        /// <summary>
+        /// Layout version 6: a 38-byte record giving 128 bundles, with AlertMode but no
+        /// PriorityScan.
+        /// </summary>
+        public Block1100_113F_V6()
+            : base(0x1100, 0x113F, 6, 38)
+        {
+            AddSetting(new BlockElementString(this, 0, 21, "/Configuration/Settings/Profile/Set{0}/Name", string.Empty));
+            AddSetting(new BlockElementBitfield(this, 21, 0, 1, "/Configuration/Settings/Profile/Set{0}/Type", 0));
+            // AlertMode uses bits 2..5 of byte 21, range 0..15 with a default of 0xF; bit 1 stays
+            // unmapped in this version.
+            AddSetting(new BlockElementBitfield(this, 21, 2, 4, "/Configuration/Settings/Profile/Set{0}/AlertMode", 0xF, 0, 0xF));
+            for (int num = 0; num < (Size - 22) * 8; num++)
+            {
+                int byteOffset = 22 + (num / 8);
+                int bitmask = num % 8;
+                AddSetting(new BlockElementBitfield(this, byteOffset, bitmask, 1, string.Format("/Configuration/Settings/Profile/Set{0}/Bundle{1}", "{0}", num), 0, 0, 1));
+            }
+            AddCapability("/Configuration/Capabilities/Profile/Set/Name/Length", 21);
+        }
+    }
+}

@@ -1,0 +1,27 @@
+namespace Fendemex.ComLibrary.Phoenix.Transformation
+{
+    internal class Block1100_113F_V8 : Block
+    {
+        /// <summary>
+        /// Layout version 8: a 30-byte record giving 64 bundles, with all three flags packed into
+        /// byte 21.
+        /// </summary>
+        public Block1100_113F_V8()
+            : base(0x1100, 0x113F, 8, 30)
+        {
+            AddSetting(new BlockElementString(this, 0, 21, "/Configuration/Settings/Profile/Set{0}/Name", string.Empty));
+            AddSetting(new BlockElementBitfield(this, 21, 0, 1, "/Configuration/Settings/Profile/Set{0}/Type", 0));
+            AddSetting(new BlockElementBitfield(this, 21, 1, 1, "/Configuration/Settings/Profile/Set{0}/PriorityScan", 0));
+            // Type (bit 0), PriorityScan (bit 1) and AlertMode (bits 2..5, default 0xF) share byte
+            // 21; bits 6..7 are unmapped.
+            AddSetting(new BlockElementBitfield(this, 21, 2, 4, "/Configuration/Settings/Profile/Set{0}/AlertMode", 0xF, 0, 0xF));
+            for (int num = 0; num < (Size - 22) * 8; num++)
+            {
+                int byteOffset = 22 + (num / 8);
+                int bitmask = num % 8;
+                AddSetting(new BlockElementBitfield(this, byteOffset, bitmask, 1, string.Format("/Configuration/Settings/Profile/Set{0}/Bundle{1}", "{0}", num), 0, 0, 1));
+            }
+            AddCapability("/Configuration/Capabilities/Profile/Set/Name/Length", 21);
+        }
+    }
+}

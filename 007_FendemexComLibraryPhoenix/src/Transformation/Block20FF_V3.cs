@@ -1,0 +1,30 @@
+namespace Fendemex.ComLibrary.Phoenix.Transformation
+{
+	/// <summary>
+	/// Packed like version 2, two nibbles per byte; 128 bytes give 256 bundle sets.
+	/// </summary>
+	internal class Block20FF_V3 : Block
+	{
+		public Block20FF_V3()
+			: base(0x20FF, 3, 128)
+		{
+			for (int i = 0; i < (Size * 2); i++)
+			{
+				int e = i/2;
+				int s = 4 * (i%2);
+				AddSetting(
+					new BlockElementBitfield(
+						this,
+						e,
+						s,
+						4,
+						Block.Path("/Configuration/Settings/Bundle/Set{0}/Melody", i),
+						0x00,
+						0x00,
+						0x0F
+					)
+				);
+			}
+		}
+	}
+}

@@ -1,0 +1,50 @@
+namespace Fendemex.ComLibrary.Phoenix.Transformation
+{
+    internal class Block3800_V19 : Block
+    {
+        /// <summary>
+        /// Revision 19 is eleven bytes long. It keeps every offset from revision 17 and appends
+        /// byte 10 for the repeating flag, which revision 18 stored in byte 0, bit 0.
+        /// </summary>
+        public Block3800_V19() :
+               base(0x3800, 19, 11)
+        {
+            AddSetting(new BlockElementBitfield(this,0, 0, 3, "/Configuration/Settings/MMI/Contrast", 0x03, 0, 7));
+            AddSetting(new BlockElementBitfield(this,0, 3, 1, "/Configuration/Settings/MMI/Backlight/Mode", 1, 0, 1));
+            AddSetting(new BlockElementBitfield(this,0, 4, 1, "/Configuration/Settings/MMI/Keylock/Mode", 0, 0, 1));
+            AddSetting(new BlockElementBitfield(this,0, 5, 1, "/Configuration/Settings/MMI/OutOfRange/Audio", 1, 0, 1));
+            AddSetting(new BlockElementBitfield(this,0, 6, 1, "/Configuration/Settings/MMI/Feedback/Click", 1, 0, 1));
+            AddSetting(new BlockElementBitfield(this,0, 7, 1, "/Configuration/Settings/MMI/Feedback/Beep", 1, 0, 1));
+            AddSetting(new BlockElementBitfield(this,1, 0, 1, "/Configuration/Settings/MMI/Feedback/Vibration", 1, 0, 1));
+            AddSetting(new BlockElementBitfield(this,1, 1, 1, "/Configuration/Settings/MMI/Vibrator/Enable", 1, 0, 1));
+            AddSetting(new BlockElementBitfield(this,1, 2, 1, "/Configuration/Settings/MMI/Message/Reminder/Custom/Enable", 1, 0, 1));
+            AddSetting(new BlockElementBitfield(this,1, 3, 1, "/Configuration/Settings/MMI/Message/Reminder/Flash", 1, 0, 1));
+            AddSetting(new BlockElementBitfield(this,1, 4, 1, "/Configuration/Settings/MMI/ECOMode/Enable", 0, 0, 1));
+            AddSetting(new BlockElementBitfield(this,1, 5, 1, "/Configuration/Settings/MMI/OutOfRange/Enable", 1, 0, 1));
+            AddSetting(new BlockElementBitfield(this,1, 6, 1, "/Configuration/Settings/MMI/Alarm/Relay/Mode", 0, 0, 1));
+            // This is the Time-path setting stored in byte 1, bit 7. It fills that byte.
+            AddSetting(new BlockElementBitfield(this,1, 7, 1, "/Configuration/Settings/Time/Convention/Clock12Hour", 0, 0, 1));
+            // The value is big-endian across bytes 2 and 3, with a default of 180, stored as 0x00,
+            // 0xB4.
+            AddSetting(new BlockElementUInt16(this,2, ByteOrder.BigEndian, "/Configuration/Settings/MMI/Message/Reminder/Custom/Interval", 180, 1, 3600));
+            AddSetting(new BlockElementUInt8(this,4, "/Configuration/Settings/MMI/Message/Reminder/Custom/Repetition", 0x01, 0x01, 0xff));
+            AddSetting(new BlockElementUInt8(this,5, "/Configuration/Settings/MMI/Battery/ReminderInterval", 12, 1, 0xff));
+            AddSetting(new BlockElementUInt8(this,6, "/Configuration/Settings/MMI/Backlight/Timeout", 30, 1, 0xff));
+            AddSetting(new BlockElementUInt8(this,7, "/Configuration/Settings/MMI/ECOMode/Timeout", 30, 1, 0xff));
+            AddSetting(new BlockElementBitfield(this,8, 0, 1, "/Configuration/Settings/MMI/Message/WordWrap", 1, 0, 1));
+            AddSetting(new BlockElementBitfield(this,8, 1, 1, "/Configuration/Settings/MMI/Message/Preview/Fixtext", 1, 0, 1));
+            AddSetting(new BlockElementBitfield(this,8, 2, 1, "/Configuration/Settings/MMI/Message/SmoothScrolling", 0, 0, 1));
+            // The font size value list is the same as in the other nine-byte and longer revisions.
+            AddSetting(new BlockElementBitfield(this,8, 3, 3, "/Configuration/Settings/MMI/Message/Fontsize", 0, new byte[] { 0, 2, 4, 4, 7, 7 }));
+            AddSetting(new BlockElementBitfield(this,8, 6, 2, "/Configuration/Settings/MMI/Orientation", 0, 0, 3));
+            AddSetting(new BlockElementUInt8(this,9, "/Configuration/Settings/MMI/Alarm/Relay/Duration", 30, 1, 0xff));
+            // Only bit 0 of byte 10 is mapped. The other seven bits carry no setting in this
+            // layout.
+            AddSetting(new BlockElementBitfield(this,10, 0, 1, "/Configuration/Settings/MMI/OutOfRange/Repeating", 0, 0, 1));
+
+            // The step capability of 10 is the same as in every revision shown, whatever the
+            // interval width.
+            AddCapability("/Configuration/Capabilities/MMI/Message/Reminder/Custom/Interval/Step", 10);
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using Fendemex.ComLibrary.Phoenix.Data;
+using Fendemex.ComLibrary.Phoenix.Plausibility;
+using Fendemex.ComLibrary.Phoenix.Settings;
+
+namespace Fendemex.ComLibrary.Phoenix.Transformation
+{
+    /// <summary>
+    /// Version 1 has the same 27-byte size but defines no elements.
+    /// </summary>
+    internal class BlockE100_V1 : Block
+    {
+        public BlockE100_V1()
+            : base(DataBlockId.PswSettings, 1, 27)
+        {
+        }
+    }
+}
