@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace Fendemex.Log.Slf4Net
 {
@@ -44,6 +46,15 @@ namespace Fendemex.Log.Slf4Net
 
 
         #region Forwarding methods
+
+        /// <summary>
+        /// Logger named after the type whose code calls this method.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static ILog GetLogger()
+        {
+            return GetLogger(new StackFrame(1).GetMethod().DeclaringType);
+        }
 
         public static ILog GetLogger(string name)
         {

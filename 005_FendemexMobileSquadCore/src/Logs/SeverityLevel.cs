@@ -10,5 +10,7 @@ namespace Fendemex.Mobile.Squad.Core.Logs
         Error,
 
         Warning,
+
+        Information,
     }
 }

@@ -1,0 +1,42 @@
+using System;
+
+namespace Fendemex.Log.Slf4Net
+{
+    /// <summary>
+    /// Logger handed out by <see cref="LogManager"/>; the members are those every provider's logger
+    /// implements.
+    /// </summary>
+    public interface ILog
+    {
+        bool IsDebugEnabled { get; }
+        bool IsInfoEnabled { get; }
+        bool IsWarnEnabled { get; }
+        bool IsErrorEnabled { get; }
+        bool IsFatalEnabled { get; }
+
+        void Debug(object message);
+        void Debug(object message, Exception exception);
+        void DebugFormat(string format, object arg0);
+        void DebugFormat(string format, params object[] args);
+
+        void Info(object message);
+        void Info(object message, Exception exception);
+        void InfoFormat(string format, object arg0);
+        void InfoFormat(string format, params object[] args);
+
+        void Warn(object message);
+        void Warn(object message, Exception exception);
+        void WarnFormat(string format, object arg0);
+        void WarnFormat(string format, params object[] args);
+
+        void Error(object message);
+        void Error(object message, Exception exception);
+        void ErrorFormat(string format, object arg0);
+        void ErrorFormat(string format, params object[] args);
+
+        void Fatal(object message);
+        void Fatal(object message, Exception exception);
+        void FatalFormat(string format, object arg0);
+        void FatalFormat(string format, params object[] args);
+    }
+}
