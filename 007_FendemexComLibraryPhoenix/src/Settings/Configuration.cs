@@ -2487,7 +2487,7 @@ namespace Fendemex.ComLibrary.Phoenix.Settings {
       if (!node.HasChildNodes) {
         var result = set.Match(path);
         if ((result && action == ConfigurationFilterAction.RemoveMatched) ||
-          (!result && action == ConfigurationFilterAction.RemoveNotMatched)) {
+          (!result && action == ConfigurationFilterAction.RemoveUnmatched)) {
           node.ParentNode.RemoveChild(node);
         }
       }

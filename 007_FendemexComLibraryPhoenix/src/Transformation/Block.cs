@@ -79,6 +79,14 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
         {
         }
 
+        /// <summary>
+        /// A single id given as <c>uint</c>.
+        /// </summary>
+        protected Block(uint blockType, int version, int size)
+            : this((int)blockType, version, size)
+        {
+        }
+
         protected Block(int id, int version, int size, AccessType accessType)
             : this(id, id, version, size, accessType)
         {
@@ -159,6 +167,22 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
         protected void AddCapability(string path, object value)
         {
             this.capabilityList.Add(new BlockCapability(this, path, value));
+        }
+
+        /// <summary>
+        /// Adds a capability holding a list of bytes, stored as binary. Two bytes at least, so a
+        /// single number still goes to the overload above.
+        /// <example>AddCapability("/Capabilities/Guard/Mode3/DisabledMenu", 36, 52)</example>
+        /// </summary>
+        /// <param name="path">Absolute path to the setting.</param>
+        /// <param name="value0">First byte.</param>
+        /// <param name="value1">Second byte.</param>
+        /// <param name="values">Further bytes.</param>
+        protected void AddCapability(string path, byte value0, byte value1, params byte[] values)
+        {
+            var list = new List<byte> { value0, value1 };
+            list.AddRange(values);
+            this.AddCapability(path, list.ToArray());
         }
 
         /// <summary>

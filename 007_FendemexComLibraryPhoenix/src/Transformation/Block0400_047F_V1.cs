@@ -56,13 +56,13 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
                 {
                     // If PLL set 0 exists, the network index must name a PLL set whose values are
                     // not all ignored values.
-                    BlockRelation.IndexedReference(configuration, report, Plausibility.Classification.Error, Path("/Configuration/Settings/Pocsag/Channel/Set{0}/Network", index), "/Configuration/Settings/Radio/Network/Set{0}/Pll", null, ignoredValuesEcnN);
+                    BlockRelation.IndexedReference(configuration, report, Fendemex.ComLibrary.Phoenix.Plausibility.Classification.Error, Path("/Configuration/Settings/Pocsag/Channel/Set{0}/Network", index), "/Configuration/Settings/Radio/Network/Set{0}/Pll", null, ignoredValuesEcnN);
                 }
                 else
                 {
                     // Otherwise the network index must name a frequency set with a frequency other
                     // than 0.
-                    BlockRelation.IndexedReference(configuration, report, Plausibility.Classification.Error, Path("/Configuration/Settings/Pocsag/Channel/Set{0}/Network", index), "/Configuration/Settings/Radio/Network/Set{0}/Frequency", null, (uint)0);
+                    BlockRelation.IndexedReference(configuration, report, Fendemex.ComLibrary.Phoenix.Plausibility.Classification.Error, Path("/Configuration/Settings/Pocsag/Channel/Set{0}/Network", index), "/Configuration/Settings/Radio/Network/Set{0}/Frequency", null, (uint)0);
                 }
 
                 // Address

@@ -42,7 +42,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             if (BlockRelation.ReferenceActive(configuration, Path("/Configuration/Settings/GSM/Channel/Set{0}/Bundle", index), 0xFFFF))
             {
                 // Network name                
-                BlockRelation.IndexedReference(configuration, report, Plausibility.Classification.Error, Path("/Configuration/Settings/GSM/Channel/Set{0}/Network", index), "/Configuration/Settings/GSM/Network/Set{0}/Name", null, ignoredValuesEcnS);
+                BlockRelation.IndexedReference(configuration, report, Fendemex.ComLibrary.Phoenix.Plausibility.Classification.Error, Path("/Configuration/Settings/GSM/Channel/Set{0}/Network", index), "/Configuration/Settings/GSM/Network/Set{0}/Name", null, ignoredValuesEcnS);
                 
                 // Identifier
                 string identifier;

@@ -45,7 +45,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             if (BlockRelation.ReferenceActive(configuration, Path("/Configuration/Settings/Analog/Channel/Set{0}/Bundle", index), 0xFFFF))
             {
                 // Network                
-                BlockRelation.IndexedReference(configuration, report, Plausibility.Classification.Error, Path("/Configuration/Settings/Analog/Channel/Set{0}/Network", index), "/Configuration/Settings/Radio/Network/Set{0}/Frequency", null, (uint)0);
+                BlockRelation.IndexedReference(configuration, report, Fendemex.ComLibrary.Phoenix.Plausibility.Classification.Error, Path("/Configuration/Settings/Analog/Channel/Set{0}/Network", index), "/Configuration/Settings/Radio/Network/Set{0}/Frequency", null, (uint)0);
 
                 // Tone sequence
                 ushort tone;

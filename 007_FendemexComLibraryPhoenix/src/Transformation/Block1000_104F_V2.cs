@@ -103,9 +103,9 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
                     Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Network", index), "/Configuration/Settings/Radio/Network/Set{0}/Pll", 0xFF, network, network, network, network, network, network);
 
                 uint value;
-                // Checking NoError first means a value that can't be read is not reported as
+                // Checking for no issue first means a value that can't be read is not reported as
                 // undefined.
-                if (configuration.GetUInt(Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Network", index), out value) == BlockElement.ErrorType.NoError
+                if (configuration.GetUInt(Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Network", index), out value) == null
                     && value == 0xFF)
                 {
                     report.Add(new UndefinedRelation(Classification.Warning, Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Network", index), string.Empty));

@@ -96,7 +96,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
                 uint value;
                 // A value is only reported as undefined if it was read successfully and equals
                 // 0xFF.
-                if (configuration.GetUInt(Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Network", index), out value) == BlockElement.ErrorType.NoError
+                if (configuration.GetUInt(Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Network", index), out value) == null
                     && value == 0xFF)
                 {
                     report.Add(new UndefinedRelation(Classification.Warning, Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Network", index), string.Empty));

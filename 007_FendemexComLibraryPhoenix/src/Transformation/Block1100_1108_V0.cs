@@ -196,16 +196,16 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
                     // The profile RICs are numbered from 1, but the Pocsag RIC sets are numbered
                     // from 0. So RIC1 of a profile refers to RIC Set0, and RIC32 refers to Set31.
                     // All four letters of one RIC point to the same address set.
-                    BlockRelation.DirectReference(configuration, report, Plausibility.Classification.Warning, string.Format("/Configuration/Settings/Profile/Set{0}/RIC{1}{2}", index, i, "A"), Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Address", i - 1));
+                    BlockRelation.DirectReference(configuration, report, Fendemex.ComLibrary.Phoenix.Plausibility.Classification.Warning, string.Format("/Configuration/Settings/Profile/Set{0}/RIC{1}{2}", index, i, "A"), Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Address", i - 1));
                     // Same target as letter A: the letter does not change which address set is
                     // referenced.
-                    BlockRelation.DirectReference(configuration, report, Plausibility.Classification.Warning, string.Format("/Configuration/Settings/Profile/Set{0}/RIC{1}{2}", index, i, "B"), Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Address", i - 1));
-                    BlockRelation.DirectReference(configuration, report, Plausibility.Classification.Warning, string.Format("/Configuration/Settings/Profile/Set{0}/RIC{1}{2}", index, i, "C"), Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Address", i - 1));
-                    BlockRelation.DirectReference(configuration, report, Plausibility.Classification.Warning, string.Format("/Configuration/Settings/Profile/Set{0}/RIC{1}{2}", index, i, "D"), Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Address", i - 1));
+                    BlockRelation.DirectReference(configuration, report, Fendemex.ComLibrary.Phoenix.Plausibility.Classification.Warning, string.Format("/Configuration/Settings/Profile/Set{0}/RIC{1}{2}", index, i, "B"), Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Address", i - 1));
+                    BlockRelation.DirectReference(configuration, report, Fendemex.ComLibrary.Phoenix.Plausibility.Classification.Warning, string.Format("/Configuration/Settings/Profile/Set{0}/RIC{1}{2}", index, i, "C"), Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Address", i - 1));
+                    BlockRelation.DirectReference(configuration, report, Fendemex.ComLibrary.Phoenix.Plausibility.Classification.Warning, string.Format("/Configuration/Settings/Profile/Set{0}/RIC{1}{2}", index, i, "D"), Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Address", i - 1));
                 }
 
                 // NetworkA reference
-                BlockRelation.IndexedReference(configuration, report, Plausibility.Classification.Warning, Path("/Configuration/Settings/Profile/Set{0}/NetworkA", index), "/Configuration/Settings/Radio/Network/Set{0}/Pll", null, invalidMatchNetworks);
+                BlockRelation.IndexedReference(configuration, report, Fendemex.ComLibrary.Phoenix.Plausibility.Classification.Warning, Path("/Configuration/Settings/Profile/Set{0}/NetworkA", index), "/Configuration/Settings/Radio/Network/Set{0}/Pll", null, invalidMatchNetworks);
 
                 // NetworkB is checked only when the MultiChannel feature is active. Without it,
                 // NetworkB is neither resolved nor compared with NetworkA, whatever value it
@@ -213,7 +213,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
                 if (BlockRelation.ReferenceActive(configuration, "/Configuration/Settings/System/Features/MultiChannel"))
                 {
                     // NetworkB reference
-                    BlockRelation.IndexedReference(configuration, report, Plausibility.Classification.Warning, Path("/Configuration/Settings/Profile/Set{0}/NetworkB", index), "/Configuration/Settings/Radio/Network/Set{0}/Pll", 255, invalidMatchNetworks);
+                    BlockRelation.IndexedReference(configuration, report, Fendemex.ComLibrary.Phoenix.Plausibility.Classification.Warning, Path("/Configuration/Settings/Profile/Set{0}/NetworkB", index), "/Configuration/Settings/Radio/Network/Set{0}/Pll", 255, invalidMatchNetworks);
 
                     // NetworkA and NetworkB may not reference the same network
                     Int32 valueNetworkAIndex;
@@ -241,7 +241,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
                                 if (valueNetworkAIndex == valueNetworkBIndex)
                                 {
                                     // invalid relation
-                                    report.Add(new Plausibility.InvalidRelation(Plausibility.Classification.Warning, Path("/Configuration/Settings/Profile/Set{0}/NetworkB", index), string.Empty));
+                                    report.Add(new Fendemex.ComLibrary.Phoenix.Plausibility.InvalidRelation(Fendemex.ComLibrary.Phoenix.Plausibility.Classification.Warning, Path("/Configuration/Settings/Profile/Set{0}/NetworkB", index), string.Empty));
                                 }
                             }
                         }

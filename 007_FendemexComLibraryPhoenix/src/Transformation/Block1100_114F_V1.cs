@@ -414,13 +414,13 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
                     // filled with String.Format and the current index, and it has to come out
                     // exactly as the constructor's template would after its "{0}" is replaced, for
                     // example "/Configuration/Settings/Profile/Set2/RIC5A" for index 2 and i = 5.
-                    BlockRelation.DirectReference(configuration, report, Plausibility.Classification.Warning, String.Format("/Configuration/Settings/Profile/Set{0}/RIC{1}{2}", index, i, "A"), Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Address", i-1));
+                    BlockRelation.DirectReference(configuration, report, Fendemex.ComLibrary.Phoenix.Plausibility.Classification.Warning, String.Format("/Configuration/Settings/Profile/Set{0}/RIC{1}{2}", index, i, "A"), Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Address", i-1));
                     // B, C and D of the same RIC number point at the same address as A, namely Set
                     // i-1. Each letter is checked on its own, so one profile can produce up to
                     // four warnings for a single undefined address.
-                    BlockRelation.DirectReference(configuration, report, Plausibility.Classification.Warning, String.Format("/Configuration/Settings/Profile/Set{0}/RIC{1}{2}", index, i, "B"), Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Address", i-1));
-                    BlockRelation.DirectReference(configuration, report, Plausibility.Classification.Warning, String.Format("/Configuration/Settings/Profile/Set{0}/RIC{1}{2}", index, i, "C"), Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Address", i-1));
-                    BlockRelation.DirectReference(configuration, report, Plausibility.Classification.Warning, String.Format("/Configuration/Settings/Profile/Set{0}/RIC{1}{2}", index, i, "D"), Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Address", i-1));
+                    BlockRelation.DirectReference(configuration, report, Fendemex.ComLibrary.Phoenix.Plausibility.Classification.Warning, String.Format("/Configuration/Settings/Profile/Set{0}/RIC{1}{2}", index, i, "B"), Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Address", i-1));
+                    BlockRelation.DirectReference(configuration, report, Fendemex.ComLibrary.Phoenix.Plausibility.Classification.Warning, String.Format("/Configuration/Settings/Profile/Set{0}/RIC{1}{2}", index, i, "C"), Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Address", i-1));
+                    BlockRelation.DirectReference(configuration, report, Fendemex.ComLibrary.Phoenix.Plausibility.Classification.Warning, String.Format("/Configuration/Settings/Profile/Set{0}/RIC{1}{2}", index, i, "D"), Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Address", i-1));
                 }
             }
         }

@@ -5,7 +5,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
     internal class Block1100_V9 : Block
     {
         public Block1100_V9()
-            : base(4352, 9, 26)
+            : base(0x1100, 0x113F, 9, 26)
         {
             AddSetting(new BlockElementString(this, 0, 21, "/Configuration/Settings/Profile/Set{0}/Name", string.Empty));
             // Bytes 22 to Size-1 are bundle flags, one per bit, so with Size 26 this makes 32

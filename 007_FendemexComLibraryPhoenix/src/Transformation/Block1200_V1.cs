@@ -182,10 +182,10 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
 				// interpolated path must produce exactly the same text as in the constructor, for
 				// example "RIC7C"; a mismatch would point the check at a setting that does not
 				// exist.
-				BlockRelation.DirectReference(configuration, report, Plausibility.Classification.Warning, $"/Configuration/Settings/Profile/Extended/RIC{rows}{"A"}", Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Address", rows - 0x01), 0, 0);
-				BlockRelation.DirectReference(configuration, report, Plausibility.Classification.Warning, $"/Configuration/Settings/Profile/Extended/RIC{rows}{"B"}", Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Address", rows - 0x01), 0, 0);
-				BlockRelation.DirectReference(configuration, report, Plausibility.Classification.Warning, $"/Configuration/Settings/Profile/Extended/RIC{rows}{"C"}", Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Address", rows - 0x01), 0, 0);
-				BlockRelation.DirectReference(configuration, report, Plausibility.Classification.Warning, $"/Configuration/Settings/Profile/Extended/RIC{rows}{"D"}", Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Address", rows - 0x01), 0, 0);
+				BlockRelation.DirectReference(configuration, report, Fendemex.ComLibrary.Phoenix.Plausibility.Classification.Warning, $"/Configuration/Settings/Profile/Extended/RIC{rows}{"A"}", Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Address", rows - 0x01), 0, 0);
+				BlockRelation.DirectReference(configuration, report, Fendemex.ComLibrary.Phoenix.Plausibility.Classification.Warning, $"/Configuration/Settings/Profile/Extended/RIC{rows}{"B"}", Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Address", rows - 0x01), 0, 0);
+				BlockRelation.DirectReference(configuration, report, Fendemex.ComLibrary.Phoenix.Plausibility.Classification.Warning, $"/Configuration/Settings/Profile/Extended/RIC{rows}{"C"}", Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Address", rows - 0x01), 0, 0);
+				BlockRelation.DirectReference(configuration, report, Fendemex.ComLibrary.Phoenix.Plausibility.Classification.Warning, $"/Configuration/Settings/Profile/Extended/RIC{rows}{"D"}", Path("/Configuration/Settings/Pocsag/RIC/Set{0}/Address", rows - 0x01), 0, 0);
 			}
 		}
 		#endregion

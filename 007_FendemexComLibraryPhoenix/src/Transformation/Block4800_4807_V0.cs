@@ -35,7 +35,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             int index = RelativeIndex(storageDefinition);
             byte demodulation;
 
-            if (configuration.GetByte("/Configuration/Settings/Pocsag/Decoder/Modulation", out demodulation) == ConfigurationResult.Success && demodulation == 1)
+            if (configuration.GetByte("/Configuration/Settings/Pocsag/Decoder/Modulation", out demodulation) == null && demodulation == 1)
             {
                 string pathBaudrate = string.Format("/Configuration/Settings/Radio/Network/Set{0}/Baudrate", index);
                 string pathName = string.Format("/Configuration/Settings/Radio/Network/Set{0}/Name", index);
@@ -44,14 +44,14 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
                 byte baudrate;
 
                 // If the baud rate cannot be read, nothing is reported.
-                if (configuration.GetByte(pathBaudrate, out baudrate) == ConfigurationResult.Success && baudrate != 1)
+                if (configuration.GetByte(pathBaudrate, out baudrate) == null && baudrate != 1)
                 {
                     string name;
                     uint frequency;
 
                     // A set counts as in use when it has a non-empty name or a frequency above
                     // zero; unused sets do not raise the error.
-                    if ((configuration.GetString(pathName, out name) == ConfigurationResult.Success && !string.IsNullOrEmpty(name)) || (configuration.GetUInt32(pathFrequency, out frequency) == ConfigurationResult.Success && frequency > 0))
+                    if ((configuration.GetString(pathName, out name) == null && !string.IsNullOrEmpty(name)) || (configuration.GetUInt32(pathFrequency, out frequency) == null && frequency > 0))
                     {
                         report.Add(new NotSupportedIssue(Classification.Error, pathBaudrate, "/Configuration/Settings/Pocsag/Decoder/Modulation", baudrate));
                     }

@@ -38,7 +38,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
 
             // An EOM value of 0xFF skips the comparison, so a separator containing 0xFF does not
             // cause a warning.
-            if (configuration.GetBinary(pathSeperator, out seperator) == ConfigurationResult.Success && configuration.GetByte(pathEOM, out eom) == ConfigurationResult.Success && eom != 0xFF)
+            if (configuration.GetBinary(pathSeperator, out seperator) == null && configuration.GetByte(pathEOM, out eom) == null && eom != 0xFF)
             {
                 // Only one warning is reported per set, however many separator bytes match.
                 foreach (byte value in seperator)
@@ -52,7 +52,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             }
 
             // This check runs whether or not the separator check warned.
-            if (configuration.GetByte("/Configuration/Settings/Pocsag/Decoder/Modulation", out demodulation) == ConfigurationResult.Success && demodulation == 1)
+            if (configuration.GetByte("/Configuration/Settings/Pocsag/Decoder/Modulation", out demodulation) == null && demodulation == 1)
             {
                 string pathBaudrate = string.Format("/Configuration/Settings/Radio/Network/Set{0}/Baudrate", index);
                 string pathName = string.Format("/Configuration/Settings/Radio/Network/Set{0}/Name", index);
@@ -60,14 +60,14 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
 
                 byte baudrate;
 
-                if (configuration.GetByte(pathBaudrate, out baudrate) == ConfigurationResult.Success && baudrate != 1)
+                if (configuration.GetByte(pathBaudrate, out baudrate) == null && baudrate != 1)
                 {
                     string name;
                     uint frequency;
 
                     // An empty name with frequency 0 treats the set as unused, so no error is
                     // reported.
-                    if ((configuration.GetString(pathName, out name) == ConfigurationResult.Success && !string.IsNullOrEmpty(name)) || (configuration.GetUInt32(pathFrequency, out frequency) == ConfigurationResult.Success && frequency > 0))
+                    if ((configuration.GetString(pathName, out name) == null && !string.IsNullOrEmpty(name)) || (configuration.GetUInt32(pathFrequency, out frequency) == null && frequency > 0))
                     {
                         report.Add(new NotSupportedIssue(Classification.Error, pathBaudrate, "/Configuration/Settings/Pocsag/Decoder/Modulation", baudrate));
                     }

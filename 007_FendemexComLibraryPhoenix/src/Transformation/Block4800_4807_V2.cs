@@ -36,7 +36,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             byte eom, demodulation;
 
             // A separator or EOM that cannot be read skips the warning; 0xFF as EOM also skips it.
-            if (configuration.GetBinary(pathSeperator, out seperator) == ConfigurationResult.Success && configuration.GetByte(pathEOM, out eom) == ConfigurationResult.Success && eom != 0xFF)
+            if (configuration.GetBinary(pathSeperator, out seperator) == null && configuration.GetByte(pathEOM, out eom) == null && eom != 0xFF)
             {
                 // The loop stops at the first match, so a set gets at most one warning.
                 foreach (byte value in seperator)
@@ -50,7 +50,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             }
 
             // Independent of the separator check; both issues can be reported for the same set.
-            if (configuration.GetByte("/Configuration/Settings/Pocsag/Decoder/Modulation", out demodulation) == ConfigurationResult.Success && demodulation == 1)
+            if (configuration.GetByte("/Configuration/Settings/Pocsag/Decoder/Modulation", out demodulation) == null && demodulation == 1)
             {
                 string pathBaudrate = string.Format("/Configuration/Settings/Radio/Network/Set{0}/Baudrate", index);
                 string pathName = string.Format("/Configuration/Settings/Radio/Network/Set{0}/Name", index);
@@ -58,14 +58,14 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
 
                 byte baudrate;
 
-                if (configuration.GetByte(pathBaudrate, out baudrate) == ConfigurationResult.Success && baudrate != 1)
+                if (configuration.GetByte(pathBaudrate, out baudrate) == null && baudrate != 1)
                 {
                     string name;
                     uint frequency;
 
                     // Either a non-empty name or a frequency above zero is enough to report the
                     // error.
-                    if ((configuration.GetString(pathName, out name) == ConfigurationResult.Success && !string.IsNullOrEmpty(name)) || (configuration.GetUInt32(pathFrequency, out frequency) == ConfigurationResult.Success && frequency > 0))
+                    if ((configuration.GetString(pathName, out name) == null && !string.IsNullOrEmpty(name)) || (configuration.GetUInt32(pathFrequency, out frequency) == null && frequency > 0))
                     {
                         report.Add(new NotSupportedIssue(Classification.Error, pathBaudrate, "/Configuration/Settings/Pocsag/Decoder/Modulation", baudrate));
                     }

@@ -30,7 +30,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             int index = RelativeIndex(storageDefinition);
             byte demodulation;
 
-            if (configuration.GetByte("/Configuration/Settings/Pocsag/Decoder/Modulation", out demodulation) == ConfigurationResult.Success && demodulation == 1)
+            if (configuration.GetByte("/Configuration/Settings/Pocsag/Decoder/Modulation", out demodulation) == null && demodulation == 1)
             {
                 string pathBaudrate = string.Format("/Configuration/Settings/Radio/Network/Set{0}/Baudrate", index);
                 string pathName = string.Format("/Configuration/Settings/Radio/Network/Set{0}/Name", index);
@@ -38,14 +38,14 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
 
                 byte baudrate;
 
-                if (configuration.GetByte(pathBaudrate, out baudrate) == ConfigurationResult.Success && baudrate != 1)
+                if (configuration.GetByte(pathBaudrate, out baudrate) == null && baudrate != 1)
                 {
                     string name;
                     uint frequency;
 
                     // Name is checked first; the frequency is read only when the name is empty or
                     // cannot be read.
-                    if ((configuration.GetString(pathName, out name) == ConfigurationResult.Success && !string.IsNullOrEmpty(name)) || (configuration.GetUInt32(pathFrequency, out frequency) == ConfigurationResult.Success && frequency > 0))
+                    if ((configuration.GetString(pathName, out name) == null && !string.IsNullOrEmpty(name)) || (configuration.GetUInt32(pathFrequency, out frequency) == null && frequency > 0))
                     {
                         report.Add(new NotSupportedIssue(Classification.Error, pathBaudrate, "/Configuration/Settings/Pocsag/Decoder/Modulation", baudrate));
                     }

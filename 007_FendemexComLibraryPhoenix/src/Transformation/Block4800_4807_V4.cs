@@ -35,7 +35,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             byte eom, demodulation;
 
             // EOM 0xFF skips the comparison; a failed read of either value also skips it.
-            if (configuration.GetBinary(pathSeperator, out seperator) == ConfigurationResult.Success && configuration.GetByte(pathEOM, out eom) == ConfigurationResult.Success && eom != 0xFF)
+            if (configuration.GetBinary(pathSeperator, out seperator) == null && configuration.GetByte(pathEOM, out eom) == null && eom != 0xFF)
             {
                 // A single warning is enough, so the loop stops at the first separator byte equal
                 // to EOM.
@@ -51,7 +51,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
 
             // Modulation 1 only works with baud rate value 1; other values are errors for sets in
             // use.
-            if (configuration.GetByte("/Configuration/Settings/Pocsag/Decoder/Modulation", out demodulation) == ConfigurationResult.Success && demodulation == 1)
+            if (configuration.GetByte("/Configuration/Settings/Pocsag/Decoder/Modulation", out demodulation) == null && demodulation == 1)
             {
                 string pathBaudrate = string.Format("/Configuration/Settings/Radio/Network/Set{0}/Baudrate", index);
                 string pathName = string.Format("/Configuration/Settings/Radio/Network/Set{0}/Name", index);
@@ -59,12 +59,12 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
 
                 byte baudrate;
 
-                if (configuration.GetByte(pathBaudrate, out baudrate) == ConfigurationResult.Success && baudrate != 1)
+                if (configuration.GetByte(pathBaudrate, out baudrate) == null && baudrate != 1)
                 {
                     string name;
                     uint frequency;
 
-                    if ((configuration.GetString(pathName, out name) == ConfigurationResult.Success && !string.IsNullOrEmpty(name)) || (configuration.GetUInt32(pathFrequency, out frequency) == ConfigurationResult.Success && frequency > 0))
+                    if ((configuration.GetString(pathName, out name) == null && !string.IsNullOrEmpty(name)) || (configuration.GetUInt32(pathFrequency, out frequency) == null && frequency > 0))
                     {
                         report.Add(new NotSupportedIssue(Classification.Error, pathBaudrate, "/Configuration/Settings/Pocsag/Decoder/Modulation", baudrate));
                     }

@@ -37,7 +37,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
         /// </summary>
         protected override void Relation(Fendemex.ComLibrary.Phoenix.Settings.Configuration configuration, StorageBlockDefinition storageDefinition, Report report)
         {
-            Error err;
+            Issue err;
 
             // "/Configuration/Settings/Analog/Decoder/ChannelSpacing25kHz/Squelch/Lower",
             byte lower25kHz;

@@ -161,8 +161,8 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
                 decRate * divider>12)
             {
                 // Each of the two paths gets its own warning, so either field can be corrected.
-                report.Add(new OutOfRangeIssue(Classification.Warning, pathDecRate, decRate*divider, 12));
-                report.Add(new OutOfRangeIssue(Classification.Warning, pathDivider, decRate * divider, 12));
+                report.Add(new OutOfRangeIssue(Classification.Warning, pathDecRate, 12, decRate*divider));
+                report.Add(new OutOfRangeIssue(Classification.Warning, pathDivider, 12, decRate * divider));
             }
         }
 

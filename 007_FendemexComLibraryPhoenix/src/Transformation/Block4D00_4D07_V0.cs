@@ -42,7 +42,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             // every path.
             int index = this.RelativeIndex(storageDefinition);
 
-            Error err;
+            Issue err;
 
             // [4D00]/AnalogCallingScheme[Set0]/[0x10] Divider
             // [4D00]/AnalogCallingScheme[Set0]/[0x11] Decimation Rate
@@ -81,7 +81,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             // Tones. Min <= Time
 
             byte tone;
-            Error err;
+            Issue err;
             err = configuration.GetByte(pathTone, out tone);
             byte minimal = 0;
             err = err ?? configuration.GetByte(pathMinimal, out minimal);

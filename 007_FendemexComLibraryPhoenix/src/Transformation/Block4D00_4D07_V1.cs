@@ -59,7 +59,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
         {
             // Tones. Min <= Time
             byte tone;
-            Error err;
+            Issue err;
             err = configuration.GetByte(pathTone, out tone);
             byte minimal = 0;
             err = err ?? configuration.GetByte(pathMinimal, out minimal);
@@ -77,7 +77,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
         protected void CheckMaxRate(Fendemex.ComLibrary.Phoenix.Settings.Configuration configuration, Report report, string pathDecRate, string pathDivider)
         {
             byte divider;
-            Error err;
+            Issue err;
             // Reads the first path into divider and the second into decimation, matching the
             // argument order, not the variable names.
             err = configuration.GetByte(pathDecRate, out divider);
@@ -89,14 +89,14 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
                 report.Add(new OutOfRangeIssue(
                     Classification.Warning,
                     pathDecRate,
-                    divider * decimation,
-                    12));
+                    12,
+                    divider * decimation));
 
                 report.Add(new OutOfRangeIssue(
                     Classification.Warning,
                     pathDivider,
-                    divider * decimation,
-                    12));
+                    12,
+                    divider * decimation));
             }
 
         }

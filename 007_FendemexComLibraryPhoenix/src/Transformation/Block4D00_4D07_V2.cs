@@ -71,7 +71,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
         {
             // Tones. Min <= Time
             byte tone;
-            Error err;
+            Issue err;
             err = configuration.GetByte(pathTone, out tone);
             byte minimal = 0;
             err = err ?? configuration.GetByte(pathMinimal, out minimal);
@@ -85,7 +85,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
         protected void CheckMaxRate(Fendemex.ComLibrary.Phoenix.Settings.Configuration configuration, Report report, string pathDecRate, string pathDivider)
         {
             byte divider;
-            Error err;
+            Issue err;
             err = configuration.GetByte(pathDecRate, out divider);
             byte decimation = 0;
             err = err ?? configuration.GetByte(pathDivider, out decimation);
@@ -95,14 +95,14 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
                 report.Add(new OutOfRangeIssue(
                     Classification.Warning,
                     pathDecRate,
-                    divider * decimation,
-                    12));
+                    12,
+                    divider * decimation));
 
                 report.Add(new OutOfRangeIssue(
                     Classification.Warning,
                     pathDivider,
-                    divider * decimation,
-                    12));
+                    12,
+                    divider * decimation));
             }
 
         }
@@ -114,7 +114,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
         protected void CheckFftOverlap(Fendemex.ComLibrary.Phoenix.Settings.Configuration configuration, Report report, string pathFftBlockSize, string pathFftOverlap)
         {
             byte fftBlockSizeRaw;
-            Error err;
+            Issue err;
             err = configuration.GetByte(pathFftBlockSize, out fftBlockSizeRaw);
             ushort fftOverlapRaw = 0;
             err = err ?? configuration.GetUInt16(pathFftOverlap, out fftOverlapRaw);

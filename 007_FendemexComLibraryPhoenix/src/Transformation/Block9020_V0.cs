@@ -180,13 +180,13 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             using var countHelper = BlockRelation.AtLeast(report, 1, 3);
             // Warning level only, so an unconfigured set is flagged without being treated as an
             // error. The value 15 is passed to each of the three checks.
-            BlockRelation.IndexedReference(configuration, countHelper, Plausibility.Classification.Warning, pathOrigin,
+            BlockRelation.IndexedReference(configuration, countHelper, Fendemex.ComLibrary.Phoenix.Plausibility.Classification.Warning, pathOrigin,
                 "/Configuration/Settings/Feedback/Messaging/Set{0}/GPRS/Host", 15, messageSet);
-            BlockRelation.IndexedReference(configuration, countHelper, Plausibility.Classification.Warning, pathOrigin,
+            BlockRelation.IndexedReference(configuration, countHelper, Fendemex.ComLibrary.Phoenix.Plausibility.Classification.Warning, pathOrigin,
                 "/Configuration/Settings/Feedback/Messaging/Set{0}/SMS/Number", 15, messageSet);
             // Unlike the two checks above, this one passes 255 as its last argument instead of
             // messageSet.
-            BlockRelation.IndexedReference(configuration, countHelper, Plausibility.Classification.Warning, pathOrigin,
+            BlockRelation.IndexedReference(configuration, countHelper, Fendemex.ComLibrary.Phoenix.Plausibility.Classification.Warning, pathOrigin,
                 "/Configuration/Settings/Feedback/Messaging/Set{0}/Connection/Primary", 15, 255);
         }
     }

@@ -1,6 +1,7 @@
 using Fendemex.ComLibrary.Phoenix.Data;
 using Fendemex.ComLibrary.Phoenix.Plausibility;
 using Fendemex.ComLibrary.Phoenix.Settings;
+using static Fendemex.ComLibrary.Phoenix.Transformation.BlockRelation;
 
 namespace Fendemex.ComLibrary.Phoenix.Transformation
 {

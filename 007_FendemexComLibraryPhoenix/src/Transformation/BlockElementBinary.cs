@@ -55,11 +55,32 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             }
         }
 
+        /// <summary>
+        /// Without init all count bytes default to 0.
+        /// </summary>
+        public BlockElementBinary(
+            IBlock block,
+            int offset, int count,
+            String path) : this(block, offset, count, path, (Byte)0)
+        {
+        }
+
+        /// <summary>
+        /// Offset and count given as <c>uint</c>.
+        /// </summary>
+        public BlockElementBinary(
+            IBlock block,
+            uint offset, uint count,
+            String path,
+            Byte[] init) : this(block, (int)offset, (int)count, path, init)
+        {
+        }
+
         public BlockElementBinary(
             IBlock block,
             int offset, int count,
             String path,
-            Byte[] init) : base(block, offset, count, path)
+            params Byte[] init) : base(block, offset, count, path)
         {
             // A shorter array is accepted. Default then stores fewer bytes than the element spans.
             this.init = init;

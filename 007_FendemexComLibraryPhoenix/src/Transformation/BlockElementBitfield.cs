@@ -31,6 +31,28 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
         {
         }
 
+        /// <summary>
+        /// Without init the default is 0, over the full range of the bits.
+        /// </summary>
+        public BlockElementBitfield(
+            IBlock block,
+            int offset, int bitShift, int bitCount,
+            String path) : this(block, offset, bitShift, bitCount, path, 0)
+        {
+        }
+
+        /// <summary>
+        /// Offset and bits given as <c>uint</c>; no range values mean the full range of the bits.
+        /// </summary>
+        public BlockElementBitfield(
+            IBlock block,
+            uint offset, uint bitShift, uint bitCount,
+            String path,
+            Byte init, params Byte[] range)
+            : this(block, (int)offset, (int)bitShift, (int)bitCount, path, init, range.Length == 0 ? new Byte[] { 0, (Byte)((1 << (int)bitCount) - 1) } : range)
+        {
+        }
+
         public BlockElementBitfield(
             IBlock block,
             int offset, int bitShift, int bitCount,
@@ -43,7 +65,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             IBlock block,
             int offset, int bitShift, int bitCount,
             String path,
-            Byte init, Byte[] range)
+            Byte init, params Byte[] range)
             : base(block, offset, 1, ByteOrder.BigEndian, path, init, range)
         {
             this.bitShift = bitShift;

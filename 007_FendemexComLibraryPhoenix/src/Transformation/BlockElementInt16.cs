@@ -23,6 +23,17 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
 
         }
 
+        /// <summary>
+        /// Offset given as <c>uint</c>, without a range.
+        /// </summary>
+        public BlockElementInt16(
+            IBlock block,
+            uint offset, ByteOrder byteOrder,
+            String path,
+            Int16 init) : this(block, (int)offset, byteOrder, path, init, null)
+        {
+        }
+
         public BlockElementInt16(
             IBlock block, 
             int offset, ByteOrder byteOrder,

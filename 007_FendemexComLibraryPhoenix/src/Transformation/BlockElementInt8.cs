@@ -23,6 +23,17 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
 
         }
 
+        /// <summary>
+        /// Offset given as <c>uint</c>, without a range.
+        /// </summary>
+        public BlockElementInt8(
+            IBlock block,
+            uint offset,
+            String path,
+            SByte init) : this(block, (int)offset, path, init, null)
+        {
+        }
+
         public BlockElementInt8(
             IBlock block,
             int offset, 

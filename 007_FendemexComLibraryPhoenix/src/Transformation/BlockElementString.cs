@@ -32,6 +32,14 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             get { return this.init; }
         }
 
+        /// <summary>
+        /// Without init the default is the empty text.
+        /// </summary>
+        public BlockElementString(IBlock block, int offset, int count, string path)
+            : this(block, offset, count, path, "")
+        {
+        }
+
         public BlockElementString(IBlock block, int offset, int count, string path, string init)
             : base(block, offset, count, path)
         {

@@ -24,8 +24,24 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
         {
         }
 
-        public BlockElementUInt16(IBlock block, int offset, ByteOrder byteOrder, string path, ushort init, ushort[] range)
+        public BlockElementUInt16(IBlock block, int offset, ByteOrder byteOrder, string path, ushort init, params ushort[] range)
             : base(block, offset, 2, byteOrder, path, init, range)
+        {
+        }
+
+        /// <summary>
+        /// Without init the default is 0, with no limits.
+        /// </summary>
+        public BlockElementUInt16(IBlock block, int offset, ByteOrder byteOrder, string path)
+            : this(block, offset, byteOrder, path, 0)
+        {
+        }
+
+        /// <summary>
+        /// Offset given as <c>uint</c>; no range values mean no limits.
+        /// </summary>
+        public BlockElementUInt16(IBlock block, uint offset, ByteOrder byteOrder, string path, ushort init, params ushort[] range)
+            : this(block, (int)offset, byteOrder, path, init, range.Length == 0 ? null : range)
         {
         }
 

@@ -24,7 +24,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
         {
         }
 
-        public BlockElementUInt32(IBlock block, int offset, ByteOrder byteOrder, string path, uint init, uint[] range)
+        public BlockElementUInt32(IBlock block, int offset, ByteOrder byteOrder, string path, uint init, params uint[] range)
             : base(block, offset, 4, byteOrder, path, init, range)
         {
         }

@@ -28,8 +28,16 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
         /// A single byte reads the same in either order; BigEndian only fills the base constructor
         /// argument.
         /// </summary>
-        public BlockElementUInt8(IBlock block, int offset, string path, byte init, byte[] range)
+        public BlockElementUInt8(IBlock block, int offset, string path, byte init, params byte[] range)
             : base(block, offset, 1, ByteOrder.BigEndian, path, init, range)
+        {
+        }
+
+        /// <summary>
+        /// Offset given as <c>uint</c>; no range values mean no limits.
+        /// </summary>
+        public BlockElementUInt8(IBlock block, uint offset, string path, byte init, params byte[] range)
+            : this(block, (int)offset, path, init, range.Length == 0 ? null : range)
         {
         }
 

@@ -230,31 +230,33 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             this.Add(new Block3800_V17());
             this.Add(new Block3800_V18());
             this.Add(new Block3800_V19());
-            this.Add(new Block3801_V0());
-            this.Add(new Block3801_V1());
-            this.Add(new Block3801_V2());
-            this.Add(new Block3801_V3());
-            this.Add(new Block3802_V0());
-            this.Add(new Block3802_V1());
-            this.Add(new Block3803_V0());
-            this.Add(new Block3804_V0());
-            this.Add(new Block3804_V1());
-            this.Add(new Block3805_V0());
-            this.Add(new Block3805_V1());
-            this.Add(new Block3805_V2());
-            this.Add(new Block3820_V0());
-            this.Add(new Block3820_V1());
-            this.Add(new Block3830_V0());
-            this.Add(new Block3831_V0());
-            this.Add(new Block3831_V1());
-            this.Add(new Block3840_3842_V0());
-            this.Add(new Block3850_V0());
-            this.Add(new Block3870_V0());
-            this.Add(new Block3900_V0());
-            this.Add(new Block3A00_V0());
-            this.Add(new Block3A00_V1());
-            this.Add(new Block3A00_V2());
-            this.Add(new Block3A00_V3());
+            // No layout of blocks 0x3801 to 0x3A00 is in the tree: no class, no description and no
+            // other version to derive one from. They stay unregistered until their layouts are known.
+            // this.Add(new Block3801_V0());
+            // this.Add(new Block3801_V1());
+            // this.Add(new Block3801_V2());
+            // this.Add(new Block3801_V3());
+            // this.Add(new Block3802_V0());
+            // this.Add(new Block3802_V1());
+            // this.Add(new Block3803_V0());
+            // this.Add(new Block3804_V0());
+            // this.Add(new Block3804_V1());
+            // this.Add(new Block3805_V0());
+            // this.Add(new Block3805_V1());
+            // this.Add(new Block3805_V2());
+            // this.Add(new Block3820_V0());
+            // this.Add(new Block3820_V1());
+            // this.Add(new Block3830_V0());
+            // this.Add(new Block3831_V0());
+            // this.Add(new Block3831_V1());
+            // this.Add(new Block3840_3842_V0());
+            // this.Add(new Block3850_V0());
+            // this.Add(new Block3870_V0());
+            // this.Add(new Block3900_V0());
+            // this.Add(new Block3A00_V0());
+            // this.Add(new Block3A00_V1());
+            // this.Add(new Block3A00_V2());
+            // this.Add(new Block3A00_V3());
 
             this.Add(new Block4200_V0());
             this.Add(new Block4200_V1());
@@ -641,7 +643,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
 
         /// <summary>
         /// Keeps or drops entries according to whether their layout matches the filter set.
-        /// Unsupported blocks count as not matched, so RemoveNotMatched drops them.
+        /// Unsupported blocks count as not matched, so RemoveUnmatched drops them.
         /// </summary>
         public void Filter(List<StorageBlockDefinition> directory, ConfigurationFilterSet set, ConfigurationFilterAction action)
         {
@@ -656,7 +658,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
                 }
 
                 if ((contains && action == ConfigurationFilterAction.RemoveMatched)
-                    || (!contains && action == ConfigurationFilterAction.RemoveNotMatched))
+                    || (!contains && action == ConfigurationFilterAction.RemoveUnmatched))
                 {
                     directory.RemoveAt(i);
                 }

@@ -59,6 +59,14 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
 		}
 
 		/// <summary>
+		/// An origin other than 0 needs a destination that is set and not 0, as an address.
+		/// </summary>
+		public static bool DirectReference(Configuration configuration, Report report, Classification classification, string originPath, string destinationPath)
+		{
+			return DirectReference(configuration, report, classification, originPath, destinationPath, 0, 0u);
+		}
+
+		/// <summary>
 		/// Same rule as the binary overload, with the destination compared as a string.
 		/// </summary>
 		public static bool DirectReference(Configuration configuration, Report report, Classification classification, string originPath, string destinationPath, int originValue, string destinationValue)
@@ -121,7 +129,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
 		/// The origin value selects which indexed destination block is checked. A null originValue
 		/// means every origin value counts as active.
 		/// </summary>
-		public static bool IndexedReference(Configuration configuration, Report report, Classification classification, string originPath, string destinationPath, int? originValue, byte?[] destinationValue)
+		public static bool IndexedReference(Configuration configuration, Report report, Classification classification, string originPath, string destinationPath, int? originValue, params byte?[] destinationValue)
 		{
 			int value;
 			byte[] toCheck;
@@ -147,6 +155,14 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
 			// Still returns true after a failed origin read when originValue is null, so callers
 			// keep treating the reference as active.
 			return !originValue.HasValue || (value!=originValue.Value);
+		}
+
+		/// <summary>
+		/// Every origin value is active, and the destination it selects must be set and not 0.
+		/// </summary>
+		public static bool IndexedReference(Configuration configuration, Report report, Classification classification, string originPath, string destinationPath)
+		{
+			return IndexedReference(configuration, report, classification, originPath, destinationPath, null, 0);
 		}
 
 		/// <summary>
@@ -382,7 +398,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
 		/// Only the first missing calibration field is reported, because the checks are chained
 		/// with else.
 		/// </summary>
-		public static void RssiReference(Configuration configuration, Report report, Classification classification, string path, int[] requireCalibration)
+		public static void RssiReference(Configuration configuration, Report report, Classification classification, string path, params int[] requireCalibration)
 		{
 			// Check selected RSSI calibration
 			int calibration;

@@ -230,8 +230,9 @@ namespace Fendemex.ComLibrary.Phoenix.Protocol.SciFrame
                     case ReceiveStates.Abort:
                         // A flag that arrives after an escape, or after an overflow,
                         // resynchronises the parser to the start of a new frame without delivering
-                        // anything.
+                        // anything; the bytes of the broken frame are dropped.
                         this.receiveState = ReceiveStates.Data;
+                        this.receiveLength = 0;
                         break;
 
                     default:

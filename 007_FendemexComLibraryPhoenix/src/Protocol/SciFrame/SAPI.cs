@@ -30,6 +30,7 @@ namespace Fendemex.ComLibrary.Phoenix.Protocol.SciFrame
 
 		MEP		= 0x31,	// Measure Execution Protocol
 		BDL		= 0x32,	// Bundle
+		ChannelControl	= 0x33,	// Bundle (channel) configuration list
 
 		/// <summary>
 		/// MEL and MUX share the value 0x41. Converting 0x41 back to a name can give either one, so

@@ -8,11 +8,25 @@ namespace Fendemex.ComLibrary.Phoenix.Scheduling.Commands
     /// </summary>
     public class CommandReset : Command
     {
+        /// <summary>
+        /// The reset bytes, the same as TaskReset.ResetType Hardreset and Softreset.
+        /// </summary>
+        public enum ResetType : byte
+        {
+            Hardware = 0,
+            Software = 1,
+        }
+
         private readonly byte resetType;
 
         public CommandReset(byte resetType)
         {
             this.resetType = resetType;
+        }
+
+        public CommandReset(ResetType resetType)
+            : this((byte)resetType)
+        {
         }
 
         protected override Result Send()

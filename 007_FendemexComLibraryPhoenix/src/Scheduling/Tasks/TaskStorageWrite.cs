@@ -247,8 +247,9 @@ namespace Fendemex.ComLibrary.Phoenix.Scheduling.Tasks
 			cfg.SetString("/Configuration/System/Application/Version", "(unknown)");
 			cfg.SetString("/Configuration/System/LastModified", DateTime.UtcNow.ToString(@"yyyy'-'MM'-'dd'T'HH':'mm':'ss'Z'"));
 
-			// The given directory is used first; the full directory list is the fallback when it
-			// holds no version block.
+			// The given directory is used first; the device's own (unfiltered) directory is the
+			// fallback when it holds no version block, so only the versions the device has are
+			// written.
 			if (this.directory != null)
 			{
 				directory = new List<StorageBlockDefinition>(this.directory);
@@ -257,7 +258,12 @@ namespace Fendemex.ComLibrary.Phoenix.Scheduling.Tasks
 
 			if (directory == null || directory.Count == 0)
 			{
-				directory = new List<StorageBlockDefinition>(BlockManager.Instance.FullDirectoryList);
+				TaskStorageDirectory deviceDirectory = new TaskStorageDirectory();
+				directory = new List<StorageBlockDefinition>();
+				if (deviceDirectory.Execute(this, protocolHandler, null) == Result.Success)
+				{
+					directory.AddRange(deviceDirectory.BlockList);
+				}
 				BlockManager.Instance.Filter(directory, filter, ConfigurationFilterAction.RemoveUnmatched);
 			}
 
