@@ -1,7 +1,7 @@
 namespace Fendemex.Mobile.Squad.Bluetooth
 {
     /// <summary>
-    /// The library's resetting and turning-on states count as Off here.
+    /// The library's turned-off, resetting and turning-on states count as Off here.
     /// </summary>
     public enum BluetoothState
 	{

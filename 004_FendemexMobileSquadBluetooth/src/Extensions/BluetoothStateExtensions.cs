@@ -6,8 +6,8 @@ namespace Fendemex.Mobile.Squad.Bluetooth.Extensions
     {
         #region - Bluetooth States -
         /// <summary>
-        /// Resetting and turning-on states count as Off; an unlisted library state throws
-        /// ArgumentOutOfRangeException.
+        /// Turned-off, resetting and turning-on states count as Off; an unlisted library state
+        /// throws ArgumentOutOfRangeException.
         /// </summary>
         internal static BluetoothState Convert(this Arendi.BleLibrary.Local.BluetoothState state)
 		{
@@ -18,6 +18,7 @@ namespace Fendemex.Mobile.Squad.Bluetooth.Extensions
 				case Arendi.BleLibrary.Local.BluetoothState.ResettingInternal:
 				case Arendi.BleLibrary.Local.BluetoothState.ResettingExternal:
 				case Arendi.BleLibrary.Local.BluetoothState.TurningOn:
+				case Arendi.BleLibrary.Local.BluetoothState.TurnedOff:
 					return BluetoothState.Off;
 				case Arendi.BleLibrary.Local.BluetoothState.TurnedOn:
 					return BluetoothState.On;

@@ -122,8 +122,8 @@ namespace Fendemex.Mobile.Squad.Bluetooth.Pagers
             nativeManager.StopScan();
 
             // Every pager found by the scan is dropped when the scan stops, except the selected
-            // one.
-            foreach (var pager in nativeManager.Peripherals)
+            // one; the list is copied first because Remove changes it.
+            foreach (var pager in nativeManager.Peripherals.ToList())
             {
                 if (pager != SelectedPager)
                 {

@@ -1,6 +1,4 @@
-using Fendemex.Mobile.Squad.Bluetooth.Monitoring;
 using Fendemex.Mobile.Squad.Bluetooth.Pagers;
-using Fendemex.Mobile.Squad.Bluetooth.Pagers.Gps;
 using Fendemex.Mobile.Squad.Bluetooth.Services.Messaging;
 using System;
 using System.Threading.Tasks;

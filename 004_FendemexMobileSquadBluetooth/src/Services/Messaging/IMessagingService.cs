@@ -1,4 +1,3 @@
-using Fendemex.Mobile.Squad.Bluetooth.Monitoring;
 using System.Threading.Tasks;
 
 namespace Fendemex.Mobile.Squad.Bluetooth.Services.Messaging

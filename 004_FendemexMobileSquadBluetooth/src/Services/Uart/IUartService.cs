@@ -1,5 +1,4 @@
 using Fendemex.Mobile.Squad.Bluetooth.Pagers;
-using Fendemex.Mobile.Squad.Bluetooth.Uart;
 using System;
 using System.Threading.Tasks;
 
