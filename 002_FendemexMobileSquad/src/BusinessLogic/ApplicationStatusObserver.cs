@@ -64,17 +64,18 @@ namespace Fendemex.Mobile.Squad.BusinessLogic
 
             // Each handler ignores the payload and re-evaluates all state from the sources, so
             // messages arriving out of order still end in the latest state.
-            MessagingCenter.Subscribe<object, ConnectivityEventArgs>(this, Messages.NetworkConnectivityChanged, async (_, __) => await RefreshAsync().ConfigureAwait(false));
-            MessagingCenter.Subscribe<object, BluetoothStateChangedEventArgs>(this, Messages.BluetoothStateChanged, async (_, __) => await RefreshAsync().ConfigureAwait(false));
-            MessagingCenter.Subscribe<object, PagerEventArgs>(this, Messages.SelectedPagerChanged, async (_, __) => await RefreshAsync().ConfigureAwait(false));
-            MessagingCenter.Subscribe<object, PagerModeChangedEventArgs>(this, Messages.PagerModeChanged, async (_, __) => await RefreshAsync().ConfigureAwait(false));
+            MessagingCenter.Subscribe<object, ConnectivityEventArgs>(this, MessageNames.NetworkConnectivityChanged, async (_, __) => await RefreshAsync().ConfigureAwait(false));
+            MessagingCenter.Subscribe<object, BluetoothStateChangedEventArgs>(this, MessageNames.BluetoothStateChanged, async (_, __) => await RefreshAsync().ConfigureAwait(false));
+            MessagingCenter.Subscribe<object, PagerEventArgs>(this, MessageNames.SelectedPagerChanged, async (_, __) => await RefreshAsync().ConfigureAwait(false));
+            MessagingCenter.Subscribe<object, PagerModeChangedEventArgs>(this, MessageNames.PagerModeChanged, async (_, __) => await RefreshAsync().ConfigureAwait(false));
             MessagingCenter.Subscribe<object, PagerStateChangedEventArgs>(
-                this, Messages.PagerStateChanged,
+                this, MessageNames.PagerStateChanged,
                 async (_, args) =>
                 {
-                    // Only transitions into or out of Connecting trigger a refresh; other pager
-                    // state changes are ignored here.
-                    if (args.PreviousState == PagerState.Connecting || args.NewState == PagerState.Connecting)
+                    // Only transitions into or out of Connecting or Ready trigger a refresh;
+                    // other pager state changes are ignored here.
+                    if (args.PreviousState == PagerState.Connecting || args.NewState == PagerState.Connecting
+                        || args.PreviousState == PagerState.Ready || args.NewState == PagerState.Ready)
                     {
                         await RefreshAsync().ConfigureAwait(false);
                     }
@@ -131,13 +132,13 @@ namespace Fendemex.Mobile.Squad.BusinessLogic
             // Starts at Ready and ORs error flags in, so several faults can be reported at once.
             var evaluatedStatus = ApplicationStatusFlag.Ready;
             switch (bluetoothManager.State) {
-                case BluetoothState.OFF:
+                case BluetoothState.Off:
                     evaluatedStatus |= ApplicationStatusFlag.BluetoothOff;
                     break;
-                case BluetoothState.NOT_PERMITTED:
+                case BluetoothState.NotPermitted:
                     evaluatedStatus |= ApplicationStatusFlag.BluetoothNotPermitted;
                     break;
-                case BluetoothState.NOT_SUPPORTED:
+                case BluetoothState.NotSupported:
                     evaluatedStatus |= ApplicationStatusFlag.BluetoothNotSupported;
                     break;
             }
@@ -232,7 +233,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic
             var previousStatus = Current;
             Current = args;
 
-            MessagingCenter.Send<object, ApplicationStatusChangedEventArgs>(this, Messages.ApplicationStatusChanged, new ApplicationStatusChangedEventArgs(previousStatus, Current));
+            MessagingCenter.Send<object, ApplicationStatusChangedEventArgs>(this, MessageNames.ApplicationStatusChanged, new ApplicationStatusChangedEventArgs(previousStatus, Current));
         }
 
         #endregion

@@ -126,7 +126,11 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Hybrid
         None,
         Queued,
         Delivered,
-        Timeout
+        Timeout,
+        /// <summary>
+        /// The last send to the pager failed; the message is tried again until it expires.
+        /// </summary>
+        Error
     }
 }
 namespace Fendemex.Mobile.Squad.BusinessLogic.Location

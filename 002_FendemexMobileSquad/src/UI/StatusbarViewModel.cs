@@ -67,7 +67,7 @@ namespace Fendemex.Mobile.Squad.UI
 
 			// A zero height collapses the strip when there is nothing to report; any other status
 			// shows it 20 units tall.
-			Height = applicationStatus.Status == ApplicationStatus.StatusType.None ? 0 : 20;
+			Height = applicationStatus.Status == ApplicationStatusFlag.Ready ? 0 : 20;
 		}
 
 		/// <summary>

@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Fendemex.Mobile.Squad.UI
 {
-	[XamlFilePath("UI\\TabPage.xaml")]
 	public partial class TabPage : TabbedPage
 	{
 		static readonly ILog log = LogManager.GetLogger(typeof(TabPage));

@@ -93,10 +93,10 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization {
         }
 
         /// <summary>
-        /// Returns false when the service is already enabled, as well as on failure.
+        /// Returns true when the service is already enabled, and false on failure.
         /// </summary>
         public async Task<bool> ConnectAsync(CancellationToken cancellationToken = default(CancellationToken)) {
-            var isSuccess = false;
+            var isSuccess = uartService?.IsEnabled ?? false;
             if(uartService != null && !uartService.IsEnabled) {
                 await uartService.EnableAsync(cancellationToken)
                                  .ContinueWith(x => isSuccess = !x.IsFaulted, cancellationToken, TaskContinuationOptions.None, TaskScheduler.Default)

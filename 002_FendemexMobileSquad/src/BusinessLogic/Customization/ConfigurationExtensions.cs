@@ -21,7 +21,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization {
 
         internal static ConfigurationFilterSet CreateConfiguredBundlesFilterSet(this Configuration configuration) {
             // \d+ makes the filter match the Configured flag of every bundle set index.
-            return new ConfigurationFilterSet(string.Format(PathTemporaryBundleSetXConfigured, @"\d+"), ConfigurationFilterSet.Mode.Positive);
+            return new ConfigurationFilterSet(string.Format(PathTemporaryBundleSetXConfigured, @"\d+"), ConfigurationFilterSet.Mode.PartialMatch);
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization
     {
         /// <summary>
         /// Runs the synchronous task on a thread-pool thread so the caller can await it, and turns
-        /// any non-Ok result into a TaskExecutionException.
+        /// any non-Success result into a TaskExecutionException.
         /// </summary>
         public static System.Threading.Tasks.Task ExecuteAsync(this ITask task, IConnection connection)
         {
@@ -24,7 +24,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization
                 // passed for the parent task and the third argument.
                 Result result = task.Execute(null, new ProtocolHandler(connection), null);
 
-                if (result != Result.Ok) throw new TaskExecutionException(result);
+                if (result != Result.Success) throw new TaskExecutionException(result);
             });
         }
     }

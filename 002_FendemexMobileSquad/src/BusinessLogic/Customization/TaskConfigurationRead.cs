@@ -44,7 +44,8 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization
                 read.AddRange(category.GetReadFilterSet());
             }
 
-            ConfigurationFilterSet configured = new ConfigurationFilterSet(ConfigurationFilterSet.Mode.BlackList);
+            // Full matching: while empty, this set matches no path, so it excludes nothing.
+            ConfigurationFilterSet configured = new ConfigurationFilterSet(ConfigurationFilterSet.Mode.FullMatch);
 
             // The bundle list is only queried when melody assignment is requested, since only that
             // category reads bundle names.
@@ -54,7 +55,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization
 
                 Result result = this.ExecuteCommand(commandBundleList);
 
-                if (result != Result.Ok)
+                if (result != Result.Success)
                 {
                     return result;
                 }
@@ -77,10 +78,10 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization
             // tasks.
             List<StorageBlockDefinition> selected = new List<StorageBlockDefinition>(this.directory);
 
-            // Include is applied before Exclude, so an unconfigured bundle is dropped even when
-            // the read filter matches it.
-            BlockManager.Instance.Filter(selected, read, ConfigurationFilterAction.Include);
-            BlockManager.Instance.Filter(selected, configured, ConfigurationFilterAction.Exclude);
+            // RemoveUnmatched is applied before RemoveMatched, so an unconfigured bundle is dropped
+            // even when the read filter matches it.
+            BlockManager.Instance.Filter(selected, read, ConfigurationFilterAction.RemoveUnmatched);
+            BlockManager.Instance.Filter(selected, configured, ConfigurationFilterAction.RemoveMatched);
             BlockManager.Instance.Filter(selected, true, false);
 
             // The capability selections of all categories are OR-ed together, starting from None.
@@ -94,7 +95,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization
 
             Result taskResult = taskCapabilityInfo.Execute(this, this.protocolHandler, null);
 
-            if (taskResult != Result.Ok)
+            if (taskResult != Result.Success)
             {
                 return taskResult;
             }
@@ -103,15 +104,16 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization
             // to true.
             this.Configuration.Add(taskCapabilityInfo.Configuration, true);
 
-            // DontWrite is set so the storage read only collects values into its Configuration.
+            // Nothing is set as finalize action so the storage read only collects values into its
+            // Configuration.
             TaskStorageRead taskStorageRead = new TaskStorageRead(selected)
             {
-                FinalizeAction = TaskStorageReadFinalizeActions.DontWrite
+                FinalizeAction = TaskStorageReadFinalizeActions.Nothing
             };
 
             taskResult = taskStorageRead.Execute(this, this.protocolHandler, null);
 
-            if (taskResult != Result.Ok)
+            if (taskResult != Result.Success)
             {
                 return taskResult;
             }
@@ -120,10 +122,10 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization
 
             // The same include and exclude filters run again on the merged result, so capability
             // values outside the requested categories are dropped too.
-            this.Configuration.Filter(read, ConfigurationFilterAction.Include);
-            this.Configuration.Filter(configured, ConfigurationFilterAction.Exclude);
+            this.Configuration.Filter(read, ConfigurationFilterAction.RemoveUnmatched);
+            this.Configuration.Filter(configured, ConfigurationFilterAction.RemoveMatched);
 
-            return Result.Ok;
+            return Result.Success;
         }
 
         public override string ToString()

@@ -36,14 +36,14 @@ namespace  Fendemex.Mobile.Squad.BusinessLogic.Customization
 
             List<StorageBlockDefinition> selected = new List<StorageBlockDefinition>(this.directory);
 
-            BlockManager.Instance.Filter(selected, write, ConfigurationFilterAction.Include);
+            BlockManager.Instance.Filter(selected, write, ConfigurationFilterAction.RemoveUnmatched);
             // The boolean arguments are the reverse of the read task's (true, false).
             BlockManager.Instance.Filter(selected, false, true);
 
             // Filters a copy, so the configuration passed by the caller keeps all of its values.
             Configuration configuration = new Configuration(this.configuration);
 
-            configuration.Filter(write, ConfigurationFilterAction.Include);
+            configuration.Filter(write, ConfigurationFilterAction.RemoveUnmatched);
 
             TaskStorageWrite taskStorageWrite = new TaskStorageWrite(configuration, selected);
 

@@ -5,7 +5,7 @@ using System;
 namespace Fendemex.Mobile.Squad.BusinessLogic.Customization
 {
     /// <summary>
-    /// Carries the non-Ok Result of a task so callers can tell failures apart after awaiting.
+    /// Carries the non-Success Result of a task so callers can tell failures apart after awaiting.
     /// </summary>
     public class TaskExecutionException : Exception
     {

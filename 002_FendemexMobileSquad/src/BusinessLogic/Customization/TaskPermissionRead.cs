@@ -33,25 +33,25 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization
             List<StorageBlockDefinition> selected = new List<StorageBlockDefinition>(this.directory);
 
             // Only blocks matched by the Customization whitelist are read.
-            BlockManager.Instance.Filter(selected, permissionFilterSet, ConfigurationFilterAction.Include);
+            BlockManager.Instance.Filter(selected, permissionFilterSet, ConfigurationFilterAction.RemoveUnmatched);
 
             TaskStorageRead taskStorageRead = new TaskStorageRead(selected)
             {
-                FinalizeAction = TaskStorageReadFinalizeActions.DontWrite
+                FinalizeAction = TaskStorageReadFinalizeActions.Nothing
             };
 
             Result taskResult = taskStorageRead.Execute(this, this.protocolHandler, null);
 
             // Configuration stays null when the read fails, so callers must check the returned
             // result first.
-            if (taskResult == Result.Ok)
+            if (taskResult == Result.Success)
             {
                 this.Configuration = new Configuration(taskStorageRead.Configuration);
 
                 // Defaults are applied for the selected blocks before filtering, so permission
                 // paths missing from the read still get values.
                 this.Configuration.Default(selected, false);
-                this.Configuration.Filter(permissionFilterSet, ConfigurationFilterAction.Include);
+                this.Configuration.Filter(permissionFilterSet, ConfigurationFilterAction.RemoveUnmatched);
             }
 
             return taskResult;

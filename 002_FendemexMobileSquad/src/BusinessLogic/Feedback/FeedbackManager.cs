@@ -120,18 +120,19 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Feedback {
                 switch(feedbackItem.Status) {
                     case FeedbackStatus.Queued:
                         // ReportedStatus advances only when the send to the pager did not fault,
-                        // so a failed report is tried again.
-                        await feedbackService.SendStatusAsync(Bluetooth.Services.Feedback.FeedbackStatus.WirelessNetworkError)
+                        // so a failed report is tried again. The pager hears "queued" while the
+                        // phone still retries and a connection error once it gives up.
+                        await feedbackService.SendStatusAsync(Bluetooth.Services.Feedback.FeedbackStatus.Queued)
                                              .ContinueWith(x => feedbackItem.ReportedStatus = x.IsFaulted ? feedbackItem.ReportedStatus : feedbackItem.Status, TaskScheduler.Default)
                                              .ConfigureAwait(false);
                         break;
                     case FeedbackStatus.Delivered:
-                        await feedbackService.SendStatusAsync(Bluetooth.Services.Feedback.FeedbackStatus.Success)
+                        await feedbackService.SendStatusAsync(Bluetooth.Services.Feedback.FeedbackStatus.SentSuccessfully)
                                              .ContinueWith(x => feedbackItem.ReportedStatus = x.IsFaulted ? feedbackItem.ReportedStatus : feedbackItem.Status, TaskScheduler.Default)
                                              .ConfigureAwait(false);
                         break;
                     case FeedbackStatus.Timeout:
-                        await feedbackService.SendStatusAsync(Bluetooth.Services.Feedback.FeedbackStatus.WirelessMessageDelivered)
+                        await feedbackService.SendStatusAsync(Bluetooth.Services.Feedback.FeedbackStatus.ConnectionError)
                                              .ContinueWith(x => feedbackItem.ReportedStatus = x.IsFaulted ? feedbackItem.ReportedStatus : feedbackItem.Status, TaskScheduler.Default)
                                              .ConfigureAwait(false);
                         break;

@@ -160,7 +160,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Hybrid
                     case MessageStatus.Queued:
                         await this.gateway
                             .UpdatePagerRequestStateAsync(
-                                new UpdatePagerRequestStateArgs(PagerRequestStates.Forwarded, messageItem.Id))
+                                new UpdatePagerRequestStateArgs(PagerRequestStates.NotReceived, messageItem.Id))
                             .ContinueWith(
                                 x => messageItem.ReportedStatus = x.HasResult() && x.Result.IsSucceeded
                                     ? messageItem.Status
@@ -172,7 +172,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Hybrid
                     case MessageStatus.Delivered:
                         await this.gateway
                             .UpdatePagerRequestStateAsync(
-                                new UpdatePagerRequestStateArgs(PagerRequestStates.Delivered, messageItem.Id))
+                                new UpdatePagerRequestStateArgs(PagerRequestStates.Received, messageItem.Id))
                             .ContinueWith(
                                 x => messageItem.ReportedStatus = x.HasResult() && x.Result.IsSucceeded
                                     ? messageItem.Status
@@ -193,10 +193,10 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Hybrid
                 throw new ArgumentException(nameof(args));
             }
 
-            if (args.NewState == PagerState.Running)
+            if (args.NewState == PagerState.Ready)
             {
                 log.DebugFormat("OnPagerStateChanged; args='{0}'", args);
-                // A pager becoming Running retries pending messages right away instead of waiting
+                // A pager becoming Ready retries pending messages right away instead of waiting
                 // for the retry delay.
                 this.retryQueue.ForceProcessing();
             }

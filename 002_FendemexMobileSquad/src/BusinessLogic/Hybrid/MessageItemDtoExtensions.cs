@@ -8,12 +8,12 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Hybrid {
     /// </summary>
     static class MessageItemDtoExtensions {
         /// <summary>
-        /// Received and Failed end forwarding; any other status may still change.
+        /// Delivered and Timeout end forwarding; any other status may still change.
         /// </summary>
         internal static bool HasFinalStatus(this MessageItemDto message) {
             switch(message.Status) {
-                case MessageStatus.Received:
-                case MessageStatus.Failed:
+                case MessageStatus.Delivered:
+                case MessageStatus.Timeout:
                     return true;
 
                 default:

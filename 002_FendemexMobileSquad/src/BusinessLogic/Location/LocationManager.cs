@@ -66,13 +66,13 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Location
 
                 switch (args.LocationType)
                 {
-                    case LocationType.LastKnown:
+                    case LocationType.LastKnownLocation:
                         // Before any current fix succeeds, lastKnownLocation is null and the pager
                         // gets no reply.
                         await this.SendLocationAsync(bleService, this.lastKnownLocation).ConfigureAwait(false);
                         break;
 
-                    case LocationType.Current:
+                    case LocationType.LocationUpdate:
                         var newLocation = await this
                             .locationService
                             .RequestLocation()

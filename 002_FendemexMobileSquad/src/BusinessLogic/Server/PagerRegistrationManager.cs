@@ -184,13 +184,13 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Server
             switch (runtimePlatform)
             {
                 case "iOS":
-                    return MobilePlatform.iOS;
+                    return MobilePlatform.Touch;
 
                 case "Android":
-                    return MobilePlatform.Android;
+                    return MobilePlatform.Droid;
 
                 default:
-                    return MobilePlatform.Undefined;
+                    return MobilePlatform.None;
             }
         }
 
@@ -249,9 +249,9 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Server
                 throw new ArgumentException(nameof(args));
             }
 
-            // Only entering Running triggers registration. All other states leave the server
+            // Only entering Ready triggers registration. All other states leave the server
             // untouched.
-            if (args.NewState == PagerState.Running)
+            if (args.NewState == PagerState.Ready)
             {
                 await this
                     .AddOrUpdateRegistrationAsync(

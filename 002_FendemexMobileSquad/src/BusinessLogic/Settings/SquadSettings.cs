@@ -1,3 +1,4 @@
+using Fendemex.Mobile.Squad.Core;
 using Xamarin.Forms;
 using Xamarin.Essentials;
 
@@ -69,7 +70,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Settings
             {
                 Preferences.Set(baseUrlKey, value);
                 // Sent after saving, so subscribers reading BaseUrl see the new value.
-                MessagingCenter.Send<object, string>(this, Messages.BaseUrlChanged, value);
+                MessagingCenter.Send<object, string>(this, MessageNames.BaseUrlChanged, value);
             }
         }
 

@@ -10,7 +10,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Voip
         {
             switch (state)
             {
-                case VoipState.Ringing:
+                case VoipState.Pending:
                 case VoipState.Connecting:
                 case VoipState.Connected:
                     return true;

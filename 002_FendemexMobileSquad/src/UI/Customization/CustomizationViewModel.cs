@@ -14,6 +14,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
+using Task = System.Threading.Tasks.Task;
 #pragma warning disable 4014
 
 namespace Fendemex.Mobile.Squad.UI.Customization

@@ -4,8 +4,9 @@ using Fendemex.ComLibrary.Phoenix.Settings;
 using Fendemex.Mobile.Squad.BusinessLogic.Customization.Permissions;
 using Fendemex.Mobile.Squad.Core.Extensions;
 using Fendemex.Mobile.Squad.UI.Common;
+using Splat;
 using Xamarin.Forms;
-using Locale = Fendemex.Mobile.Squad.UI.Core.I18n.Locale;
+using Locale = Fendemex.Mobile.Squad.Locale;
 using Permission = Fendemex.Mobile.Squad.BusinessLogic.Customization.Permissions.Permission;
 
 namespace Fendemex.Mobile.Squad.UI.Customization

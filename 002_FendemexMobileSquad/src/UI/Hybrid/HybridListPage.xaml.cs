@@ -1,12 +1,7 @@
 using Splat;
-using Fendemex.Mobile.Squad.BusinessLogic.Device;
 using Fendemex.Mobile.Squad.BusinessLogic.Hybrid;
-using Fendemex.Mobile.Squad.BusinessLogic.Locationing;
 using Fendemex.Mobile.Squad.Extensions;
-using Fendemex.Mobile.Squad.Logging;
 using Fendemex.Mobile.Squad.UI.Common;
-using Fendemex.Mobile.Squad.Helper;
-using Fendemex.Mobile.Squad.UI.Main;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,12 +1,10 @@
 using Splat;
 using Fendemex.Mobile.Squad.BusinessLogic.Hybrid;
-using Fendemex.Mobile.Squad.BusinessLogic.Locationing;
 using Fendemex.Mobile.Squad.Extensions;
 using Fendemex.Mobile.Squad.UI.Common;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Fendemex.Mobile.Squad.UI.Main;
 using Xamarin.Forms;
 
 namespace Fendemex.Mobile.Squad.UI.Hybrid

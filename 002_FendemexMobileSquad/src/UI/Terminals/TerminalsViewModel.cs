@@ -133,6 +133,14 @@ namespace Fendemex.Mobile.Squad.UI.Terminals
             }
             set
             {
+                // The list view pushes a null selection when its items are cleared; that only
+                // drops the stale item.
+                if (value == null)
+                {
+                    selectedPager = null;
+                    return;
+                }
+
                 // Reference comparison: choosing a different item connects to it, while tapping
                 // the current one again only re-establishes the link if it is inactive.
                 if ((object)value != (object)selectedPager)
@@ -140,7 +148,6 @@ namespace Fendemex.Mobile.Squad.UI.Terminals
                     selectedPager = value;
                     OnPropertyChanged(nameof(SelectedPager));
                     
-                    // Assumes value is non-null; a null selection would throw here.
                     pagerManager.ConnectToPager(value.Pager);
 
                     foreach(var p in Pagers)

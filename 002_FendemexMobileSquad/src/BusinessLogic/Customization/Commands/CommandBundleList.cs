@@ -28,7 +28,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization.Commands
             // Only react on the receipt of a ProtocolFrame for SAPI ChannelControl while receiving a response.
             if (frame.GetType() != typeof(ProtocolFrame))
             {
-                return Result.InvalidFrame;
+                return Result.None;
             }
 
             ProtocolFrame protocolFrame = (ProtocolFrame)frame;
@@ -36,19 +36,19 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization.Commands
             // The SciFrame must have SAPI ChannelControl.
             if (protocolFrame.Sapi != SAPI.ChannelControl)
             {
-                return Result.InvalidFrame;
+                return Result.None;
             }
 
             // The first payload byte (BundleConfigurationFlag) must be zero.
             if (protocolFrame.Buffer[protocolFrame.Offset] != 0)
             {
-                return Result.InvalidFrame;
+                return Result.None;
             }
 
             // The payload must consist of at least a BundleConfigurationFlag and a 16-bit BundleCount.
             if (protocolFrame.Count < protocolFrame.Offset + 3)
             {
-                return Result.IncompleteFrame;
+                return Result.DataIncomplete;
             }
 
             // The bundle count is the 16-bit big-endian value right after the flag byte, at
@@ -59,7 +59,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization.Commands
             // need (10+7)/8 = 2 bytes, so Count must be at least Offset+5.
             if (protocolFrame.Count < protocolFrame.Offset + 3 + (this.BundleList.Length + 7) / 8)
             {
-                return Result.IncompleteFrame;
+                return Result.DataIncomplete;
             }
 
             for (int i = 0; i < this.BundleList.Length; i++)
@@ -72,7 +72,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization.Commands
                 this.BundleList[i] = (protocolFrame.Buffer[byteIndex] & bitMask) != 0;
             }
 
-            return Result.Ok;
+            return Result.Success;
         }
     }
 }

@@ -7,7 +7,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization.FilterSets
     /// </summary>
     internal class DisplayFilterSet : ConfigurationFilterSet
     {
-        public DisplayFilterSet() : base(Mode.BlackList)
+        public DisplayFilterSet() : base(Mode.FullMatch)
         {
             this.Add("/Configuration/Settings/MMI/CustomLine");
 

@@ -7,7 +7,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization.FilterSets
     /// </summary>
     class MelodyAssignmentWriteFilterSet : ConfigurationFilterSet
     {
-        public MelodyAssignmentWriteFilterSet() : base(ConfigurationFilterSet.Mode.BlackList)
+        public MelodyAssignmentWriteFilterSet() : base(ConfigurationFilterSet.Mode.FullMatch)
         {
             this.Add($@"/Configuration/Settings/Bundle/Set{@"\d+"}/Melody");
         }

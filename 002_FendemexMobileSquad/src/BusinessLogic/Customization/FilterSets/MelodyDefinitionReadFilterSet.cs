@@ -7,7 +7,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization.FilterSets
     /// </summary>
     class MelodyDefinitionReadFilterSet : ConfigurationFilterSet
     {
-        public MelodyDefinitionReadFilterSet() : base(Mode.BlackList)
+        public MelodyDefinitionReadFilterSet() : base(Mode.FullMatch)
         {
             this.Add($@"/Configuration/Settings/Melody/Set{@"\d+"}/Name");
             this.Add($@"/Configuration/Settings/Melody/Set{@"\d+"}/Sequence");

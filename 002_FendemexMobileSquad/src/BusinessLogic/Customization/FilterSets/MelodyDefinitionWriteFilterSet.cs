@@ -8,7 +8,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization.FilterSets
     /// </summary>
     class MelodyDefinitionWriteFilterSet : ConfigurationFilterSet
     {
-        public MelodyDefinitionWriteFilterSet() : base(ConfigurationFilterSet.Mode.BlackList)
+        public MelodyDefinitionWriteFilterSet() : base(ConfigurationFilterSet.Mode.FullMatch)
         {
             this.Add($@"/Configuration/Settings/Melody/Set{@"\d+"}/Name");
             this.Add($@"/Configuration/Settings/Melody/Set{@"\d+"}/Sequence");

@@ -8,7 +8,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization.FilterSets
     /// </summary>
     class OperationFilterSet : ConfigurationFilterSet
     {
-        public OperationFilterSet() : base(ConfigurationFilterSet.Mode.BlackList)
+        public OperationFilterSet() : base(ConfigurationFilterSet.Mode.FullMatch)
         {
             this.Add("/Configuration/Settings/MMI/Feedback/Click");
             this.Add("/Configuration/Settings/MMI/Feedback/Beep");

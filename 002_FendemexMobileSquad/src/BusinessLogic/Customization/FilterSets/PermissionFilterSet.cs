@@ -8,7 +8,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization.FilterSets
     /// </summary>
     internal class PermissionFilterSet : ConfigurationFilterSet
     {
-        public PermissionFilterSet() : base(Mode.WhiteList)
+        public PermissionFilterSet() : base(Mode.PartialMatch)
         {
             this.Add("/Configuration/Settings/BLE/Customization");
 

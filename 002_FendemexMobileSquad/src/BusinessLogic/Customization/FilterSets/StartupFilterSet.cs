@@ -8,7 +8,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization.FilterSets
     /// </summary>
     class StartupFilterSet : ConfigurationFilterSet
     {
-        public StartupFilterSet() : base(Mode.BlackList)
+        public StartupFilterSet() : base(Mode.FullMatch)
         {
             this.Add("/Configuration/Settings/MMI/Startup/Picture");
             this.Add("/Configuration/Settings/MMI/Startup/Text");

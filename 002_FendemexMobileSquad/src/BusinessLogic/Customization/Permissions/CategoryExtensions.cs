@@ -76,7 +76,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization.Permissions
         }
 
         /// <summary>
-        /// Operation contributes None, and both melody categories map to the Startup selection,
+        /// Operation contributes None, and both melody categories map to the Block selection,
         /// just as the code returns.
         /// </summary>
         public static TaskCapabilityInfo.Selection GetCapabilitySelection(this Category category)
@@ -84,15 +84,15 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization.Permissions
             switch (category)
             {
                 case Category.Startup:
-                    return TaskCapabilityInfo.Selection.Startup;
+                    return TaskCapabilityInfo.Selection.Block;
                 case Category.Display:
-                    return TaskCapabilityInfo.Selection.Display;
+                    return TaskCapabilityInfo.Selection.Font;
                 case Category.Operation:
                     return TaskCapabilityInfo.Selection.None;
                 case Category.MelodyAssignment:
-                    return TaskCapabilityInfo.Selection.Startup;
+                    return TaskCapabilityInfo.Selection.Block;
                 case Category.MelodyDefinition:
-                    return TaskCapabilityInfo.Selection.Startup;
+                    return TaskCapabilityInfo.Selection.Block;
                 default:
                     throw new NotSupportedException($"Unknown category '{category}'");
             }
