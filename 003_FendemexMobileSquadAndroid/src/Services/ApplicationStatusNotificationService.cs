@@ -129,12 +129,12 @@ namespace Fendemex.Mobile.Squad.Android.Services
             var contentIntent = PendingIntent.GetActivity(this, 0, notificationIntent, PendingIntentFlags.CancelCurrent);
 
             // A change is any flip of the error flag, whether it was raised or cleared.
-            var isPagerStatusChanged = previouStatus.Is(ApplicationStatusFlag.PagerError) != newStatus.Is(ApplicationStatusFlag.PagerError);
-            var isGatewayStatusChanged = previouStatus.Is(ApplicationStatusFlag.GatewayError) != newStatus.Is(ApplicationStatusFlag.GatewayError);
+            var isPagerStatusChanged = previouStatus.Is(ApplicationStatusFlag.PagerNotReachable) != newStatus.Is(ApplicationStatusFlag.PagerNotReachable);
+            var isGatewayStatusChanged = previouStatus.Is(ApplicationStatusFlag.GatewayNotReachable) != newStatus.Is(ApplicationStatusFlag.GatewayNotReachable);
 
             notificationBuilder
                 .SetVisibility(1)
-                .SetSmallIcon(newStatus.Is(ApplicationStatusFlag.Online) ? Resource.Drawable.icon_background_24 : Resource.Drawable.icon_logo_red_24)
+                .SetSmallIcon(newStatus.Is(ApplicationStatusFlag.Ready) ? Resource.Drawable.icon_background_24 : Resource.Drawable.icon_logo_red_24)
                 .SetLargeIcon(BitmapFactory.DecodeResource(Resources, Resource.Drawable.ic_launcher))
                 .SetContentTitle(newStatus.Title)
                 .SetContentText(newStatus.Text)
@@ -170,12 +170,12 @@ namespace Fendemex.Mobile.Squad.Android.Services
                 if (squadSettings.NotifyPagerErrorVibrate && isPagerStatusChanged)
                 {
                     //timings, [waittime],[on],[off],[on],[off],...
-                    notificationBuilder.SetVibrate(newStatus.Is(ApplicationStatusFlag.PagerError) ? new[] { 0L, 500L, 500L, 500L, 500L, 500L } : new[] { 0L, 250L, 250L, 250L });
+                    notificationBuilder.SetVibrate(newStatus.Is(ApplicationStatusFlag.PagerNotReachable) ? new[] { 0L, 500L, 500L, 500L, 500L, 500L } : new[] { 0L, 250L, 250L, 250L });
                 }
                 else if (squadSettings.NotifyGatewayErrorVibrate && isGatewayStatusChanged)
                 {
                     //timings, [waittime],[on],[off],[on],[off],...
-                    notificationBuilder.SetVibrate(newStatus.Is(ApplicationStatusFlag.GatewayError) ? new[] { 0L, 500L, 500L, 500L, 500L, 500L } : new[] { 0L, 250L, 250L, 250L });
+                    notificationBuilder.SetVibrate(newStatus.Is(ApplicationStatusFlag.GatewayNotReachable) ? new[] { 0L, 500L, 500L, 500L, 500L, 500L } : new[] { 0L, 250L, 250L, 250L });
                 }
                 else
                 {

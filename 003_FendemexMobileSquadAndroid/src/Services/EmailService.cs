@@ -73,8 +73,8 @@ namespace Fendemex.Mobile.Squad.Android.Services
                 }
 
                 // Needed because the activity is started from the application context, not from an
-                // activity.
-                intent.SetFlags(ActivityFlags.NewTask);
+                // activity. Added to the read grant above, which setting the flags would drop.
+                intent.AddFlags(ActivityFlags.NewTask);
 
                 AndroidApp.Context.StartActivity(intent);
             }

@@ -30,6 +30,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Xamarin.Forms;
+using LogLevel = Fendemex.Log.Slf4Net.LogLevel;
 
 namespace Fendemex.Mobile.Squad.Shared
 {
@@ -238,6 +239,12 @@ namespace Fendemex.Mobile.Squad.Shared
                 Locator.Current.GetService<IGateway>(),
                 Locator.Current.GetService<ISquadSettings>()));
 
+            Locator.CurrentMutable.RegisterConstant(new VoipManager(
+                Locator.Current.GetService<IVoipService>(),
+                Locator.Current.GetService<IPushNotificationService>(),
+                Locator.Current.GetService<IGateway>(),
+                Locator.Current.GetService<ISquadSettings>()));
+
             Locator.CurrentMutable.RegisterConstant(new ApplicationStatusObserver(
                 Locator.Current.GetService<IBluetoothManager>(),
                 Locator.Current.GetService<IPagerManager>(),
@@ -296,7 +303,7 @@ namespace Fendemex.Mobile.Squad.Shared
                     {
                         // The serial and pager id are saved only once a connection is made,
                         // because they are read from the connected pager.
-                        if (args2.NewState == PagerState.Connected)
+                        if (args2.NewState == PagerState.Ready)
                         {
                             settings.PagerSerial = args.Pager.Serialnumber;
                             settings.PagerId = args.Pager.PagerId;
