@@ -1,4 +1,4 @@
-// The Android OS's part of starting the app, callable from tests: it starts the app's process
+// Stand-in for the Android OS's part of starting the app, callable from tests: it starts the app's process
 // (a fresh main thread and the process-wide state a new process has), creates the package's
 // [Application] class and calls OnCreate, then starts the MainLauncher activity, as a tap on the
 // app icon does. Shutdown destroys the activities and services and ends the process.
