@@ -23,7 +23,7 @@ namespace Stubs.AndroidHost
         {
             string Option(string name) => args.SkipWhile(a => a != name).Skip(1).FirstOrDefault();
 
-            Launcher.UseDataDirectory(Option("--data") ?? System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), ".squad-phone"));
+            Launcher.UseDataDirectory(Option("--data") ?? System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".squad-phone"));
             if (Option("--base-url") != null)
             {
                 Preferences.Set("BaseUrl", Option("--base-url"));
