@@ -52,7 +52,13 @@ namespace Stubs.AndroidHost
             var types = Package.GetTypes();
             var applicationType = types.Single(t => t.IsDefined(typeof(ApplicationAttribute), false));
             var launcherType = types.Single(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
-            Phone.MainLooper.Invoke(() => AndroidApplication.Create(applicationType));
+            Phone.MainLooper.Invoke(() =>
+            {
+                // Cleared by the first logger request; re-allowed just before the app sets its
+                // provider, so work left from an earlier process cannot take it in between.
+                typeof(LogManager).GetField("isSetLogPoviderAllowed", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+                AndroidApplication.Create(applicationType);
+            });
             Phone.MainLooper.Invoke(() => AndroidApplication.Context.StartActivity(new Intent(AndroidApplication.Context, launcherType).AddFlags(ActivityFlags.NewTask)));
             Phone.MainLooper.WaitIdle();
             if (Phone.Crashes.Count > 0)
@@ -86,14 +92,13 @@ namespace Stubs.AndroidHost
 
         /// <summary>
         /// A new process starts without the state the libraries keep in static fields: Splat's
-        /// registrations, the locked log provider, MessagingCenter's subscribers, the current
+        /// registrations, MessagingCenter's subscribers, the current
         /// Forms application and the pooled database connections.
         /// </summary>
         private static void StartNewProcess(ICentral central)
         {
             var resolver = new ModernDependencyResolver();
             Locator.SetLocator(resolver);
-            typeof(LogManager).GetField("isSetLogPoviderAllowed", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
             typeof(MessagingCenter).GetMethod("ClearSubscribers", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             Xamarin.Forms.Application.ClearCurrent();
             SQLiteAsyncConnection.ResetPool();
