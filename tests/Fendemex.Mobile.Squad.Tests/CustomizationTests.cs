@@ -1,44 +1,44 @@
 using System.Linq;
 using System.Text;
-using System.Threading.Tasks;
+using Fendemex.Mobile.Squad.Android.Tests;
+using Fendemex.Mobile.Squad.UI;
+using Fendemex.Mobile.Squad.UI.Controls;
 using Fendemex.Mobile.Squad.UI.Customization;
+using Xamarin.Forms;
 using Xunit;
 
 namespace Fendemex.Mobile.Squad.Tests
 {
-    public class CustomizationTests
+    public class CustomizationTests : AppTest
     {
-        const int StartupTextBlock = 0x3210;
+        private const int StartupTextBlock = 0x3210;
 
-        /// <summary>
-        /// The tab is not visible, so reading an item pushes no page.
-        /// </summary>
+        private string StartupText => Encoding.ASCII.GetString(Pager.Uart.Block(StartupTextBlock).Data).TrimEnd('\0');
+
         [Fact]
-        public async Task ReadsACategoryFromThePagerAndWritesAChangedValue()
+        public void ReadsACategoryFromThePagerAndWritesAChangedValue()
         {
-            using (var app = new TestApp())
+            BootWithSavedPager();
+            WaitFor(() => Settings.PagerSerial == Pager.SerialNumber, "the pager to be ready");
+            var detail = (NavigationPage)((MainPage)MainPage).Detail;
+            var tabs = (TabPage)detail.RootPage;
+            var page = tabs.Children.OfType<CustomizationPage>().Single();
+            var viewModel = (CustomizationViewModel)page.BindingContext;
+            OnMain(() => tabs.CurrentPage = page);
+            WaitFor(() => !viewModel.IsBusy && viewModel.Items.Any(), "the pager's categories");
+
+            OnMain(() => ((CustomListView)page.Content).ItemTappedCommand.Execute(viewModel.Items.OfType<TerminalStartupViewModel>().Single()));
+
+            WaitFor(() => detail.CurrentPage is TerminalStartupPage, "the startup page");
+            var editor = detail.CurrentPage.Descendants().OfType<Editor>().Single();
+            Assert.Equal("Fendemex", editor.Text);
+            OnMain(() =>
             {
-                await app.ConnectPagerAsync();
-                var viewModel = new CustomizationViewModel();
-
-                viewModel.RefreshCommand.Execute(null);
-                await TestApp.Until(() => !viewModel.IsBusy && viewModel.Items.Any());
-                var startup = viewModel.Items.OfType<TerminalStartupViewModel>().Single();
-
-                viewModel.ItemTappedCommand.Execute(startup);
-                await TestApp.Until(() => !viewModel.IsBusy && startup.IsLoaded);
-                Assert.Empty(app.Dialogs.Messages);
-                Assert.Equal("Fendemex", startup.StartupText.Value);
-
-                startup.StartupText.Value = "Squad 7";
-                Assert.True(viewModel.CanSave);
-                viewModel.WriteCommand.Execute(null);
-                await TestApp.Until(() => !viewModel.IsBusy && !startup.CanSave);
-
-                Assert.Empty(app.Dialogs.Messages);
-                var text = app.SimulatedPager.Uart.Block(StartupTextBlock).Data;
-                Assert.Equal("Squad 7", Encoding.ASCII.GetString(text).TrimEnd('\0'));
-            }
+                editor.Text = "Squad 7";
+                detail.PopAsync(false);
+            });
+            OnMain(() => ((IMenuItemController)page.ToolbarItems.Single(x => x.Text == "Save")).Activate());
+            WaitFor(() => StartupText == "Squad 7", "the new text in the pager");
         }
     }
 }

@@ -1,53 +1,65 @@
+using System;
 using System.Linq;
-using System.Threading.Tasks;
+using Fendemex.Mobile.Squad.Android.Tests;
 using Fendemex.Mobile.Squad.BusinessLogic.Feedback;
+using Splat;
+using Stubs.AndroidHost;
+using Stubs.Server;
+using Xamarin.Essentials;
 using Xunit;
 
 namespace Fendemex.Mobile.Squad.Tests
 {
-    public class FeedbackManagerTests
+    public class FeedbackManagerTests : AppTest
     {
-        const byte Queued = 0, SentSuccessfully = 1;
+        private const byte Queued = 0, SentSuccessfully = 1;
 
-        [Fact]
-        public async Task StoresForwardsAndReportsPagerFeedback()
+        private static FeedbackItemDto Stored => Locator.Current.GetService<IFeedbackRepository>().GetAllAsync().Result.SingleOrDefault();
+
+        private void BootWithReadyPager()
         {
-            using (var app = new TestApp())
-            {
-                await app.ConnectPagerAsync();
-
-                app.SimulatedPager.SendFeedback("alarm.example", 4711, "Coming, 5 min");
-
-                await TestApp.Until(() => app.SimulatedPager.FeedbackStatuses.Count == 1);
-                Assert.Equal(new[] { SentSuccessfully }, app.SimulatedPager.FeedbackStatuses);
-                var sent = Assert.Single(app.Server.State.Feedback);
-                Assert.Equal(("alarm.example", 4711, "Coming, 5 min", app.SimulatedPager.SerialNumber), (sent.Hostname, sent.Port, sent.Payload, sent.PagerSerialNumber));
-                var stored = Assert.Single(await app.FeedbackRepository.GetAllAsync());
-                Assert.Equal((FeedbackStatus.Delivered, FeedbackStatus.Delivered, "Coming, 5 min"), (stored.Status, stored.ReportedStatus, stored.Payload));
-            }
+            BootWithSavedPager();
+            WaitFor(() => Settings.PagerSerial == Pager.SerialNumber, "the pager to be ready");
         }
 
         [Fact]
-        public async Task StaysQueuedWhileOfflineAndGoesOutWhenTheNetworkReturns()
+        public void StoresForwardsAndReportsPagerFeedback()
         {
-            using (var app = new TestApp())
+            BootWithReadyPager();
+
+            Pager.SendFeedback("alarm.example", 4711, "Coming, 5 min");
+
+            WaitFor(() => Stored?.ReportedStatus == FeedbackStatus.Delivered, "the reported feedback in the database");
+            Assert.Equal((FeedbackStatus.Delivered, "Coming, 5 min"), (Stored.Status, Stored.Payload));
+            Assert.Equal(new[] { SentSuccessfully }, Pager.FeedbackStatuses);
+            var sent = Assert.Single(Server.State.Feedback);
+            Assert.Equal(("alarm.example", 4711, "Coming, 5 min", Pager.SerialNumber), (sent.Hostname, sent.Port, sent.Payload, sent.PagerSerialNumber));
+        }
+
+        /// <summary>
+        /// Offline, the gateway cannot be reached. The retry delay is 10 s; the returning network
+        /// sends the feedback at once.
+        /// </summary>
+        [Fact]
+        public void StaysQueuedWhileOfflineAndGoesOutWhenTheNetworkReturns()
+        {
+            var gateway = ServerApp.Start("http://127.0.0.1:0");
+            Preferences.Set("BaseUrl", gateway.Url + "/gateway");
+            BootWithReadyPager();
+            DeviceNetwork.Access = NetworkAccess.None;
+            gateway.Dispose();
+
+            Pager.SendFeedback("alarm.example", 4711, "Not coming");
+
+            WaitFor(() => Stored?.ReportedStatus == FeedbackStatus.Queued, "the queued feedback in the database");
+            Assert.Equal(new[] { Queued }, Pager.FeedbackStatuses);
+            using (var returned = ServerApp.Start(gateway.Url))
             {
-                await app.ConnectPagerAsync();
-                app.LoseNetwork();
+                DeviceNetwork.Access = NetworkAccess.Internet;
 
-                app.SimulatedPager.SendFeedback("alarm.example", 4711, "Not coming");
-
-                await TestApp.Until(() => app.SimulatedPager.FeedbackStatuses.Count == 1);
-                Assert.Equal(new[] { Queued }, app.SimulatedPager.FeedbackStatuses);
-                Assert.Equal(FeedbackStatus.Queued, Assert.Single(await app.FeedbackRepository.GetAllAsync()).Status);
-
-                // The retry delay is 10 s; the returning network sends it at once.
-                app.ReturnNetwork();
-
-                await TestApp.Until(() => app.SimulatedPager.FeedbackStatuses.Count == 2, 5);
-                Assert.Equal(new[] { Queued, SentSuccessfully }, app.SimulatedPager.FeedbackStatuses);
-                Assert.Equal("Not coming", Assert.Single(app.Server.State.Feedback).Payload);
-                Assert.Equal(FeedbackStatus.Delivered, (await app.FeedbackRepository.GetAllAsync()).Single().ReportedStatus);
+                Assert.True(Launcher.WaitFor(() => Stored.ReportedStatus == FeedbackStatus.Delivered, TimeSpan.FromSeconds(5)), "The feedback did not go out when the network returned");
+                Assert.Equal(new[] { Queued, SentSuccessfully }, Pager.FeedbackStatuses);
+                Assert.Equal("Not coming", Assert.Single(returned.State.Feedback).Payload);
             }
         }
     }

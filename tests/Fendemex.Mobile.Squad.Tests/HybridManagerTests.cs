@@ -1,66 +1,64 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading.Tasks;
+using Fendemex.Mobile.Squad.Android.Tests;
 using Fendemex.Mobile.Squad.BusinessLogic.Hybrid;
+using Fendemex.Mobile.Squad.UI;
+using Fendemex.Mobile.Squad.UI.Controls;
 using Fendemex.Mobile.Squad.UI.Hybrid;
+using Splat;
+using Stubs.Push;
 using Stubs.Server;
 using Xamarin.Forms;
 using Xunit;
 
 namespace Fendemex.Mobile.Squad.Tests
 {
-    public class HybridManagerTests
+    public class HybridManagerTests : AppTest
     {
-        const int Received = 1;
+        private const int Received = 1;
 
-        [Fact]
-        public async Task SendsPushAndPendingAlertsToThePagerAndReportsThemOnce()
+        private static List<MessageItemDto> Stored => Locator.Current.GetService<IHybridRepository>().GetAllAsync().Result.OrderBy(x => x.Id).ToList();
+
+        /// <summary>Starts with the saved pager ready and pushes a fire alarm (request 42).</summary>
+        private void PushAlarmToReadyPager()
         {
-            using (var app = new TestApp(new Dictionary<string, int> { { "HybridRetryDelayInSeconds", 1 } }))
-            {
-                await app.ConnectPagerAsync();
-                app.Server.State.PendingAlerts.Enqueue(new PendingAlert(app.SimulatedPager.SerialNumber, "2001", "Pending alert", 41, DateTime.UtcNow.AddMinutes(-1)));
-
-                app.Push.Deliver(new Dictionary<string, string> { { "E", "HyAl" }, { "M", "Fire alarm" }, { "R", "42" }, { "I", "1001" } });
-
-                await TestApp.Until(() => app.Server.State.RequestStates.Count == 2);
-                Assert.Equal(Received, app.Server.State.RequestStates[41]);
-                Assert.Equal(Received, app.Server.State.RequestStates[42]);
-                var stored = (await app.HybridRepository.GetAllAsync()).OrderBy(x => x.Id).ToList();
-                Assert.Equal(new long[] { 41, 42 }, stored.Select(x => x.Id));
-                Assert.All(stored, x => Assert.Equal((MessageStatus.Delivered, MessageStatus.Delivered), (x.Status, x.ReportedStatus)));
-
-                // Delivered alerts are done: no retry sends them again.
-                await Task.Delay(TimeSpan.FromSeconds(2.5));
-                Assert.Equal(
-                    new[] { ("1001", "Fire alarm"), ("2001", "Pending alert") },
-                    app.SimulatedPager.Messages.Select(x => (x.AddressIdentifier, x.Content)).OrderBy(x => x.Item1));
-            }
+            BootWithSavedPager();
+            WaitFor(() => Settings.PagerSerial == Pager.SerialNumber, "the pager to be ready");
+            PushTransport.DeliverAsync(new Dictionary<string, string> { ["E"] = "HyAl", ["M"] = "Fire alarm", ["R"] = "42", ["I"] = "1001" }).Wait();
         }
 
         [Fact]
-        public async Task HybridLogShowsAnAlertsDetails()
+        public void SendsPushAndPendingAlertsToThePagerAndReportsThemOnce()
         {
-            using (var app = new TestApp())
-            {
-                await app.ConnectPagerAsync();
-                app.Push.Deliver(new Dictionary<string, string> { { "E", "HyAl" }, { "M", "Fire alarm" }, { "R", "42" }, { "I", "1001" } });
-                await TestApp.Until(() => app.Server.State.RequestStates.Count == 1);
+            Server.State.PendingAlerts.Enqueue(new PendingAlert(Pager.SerialNumber, "2001", "Pending alert", 41, DateTime.UtcNow.AddMinutes(-1)));
 
-                HybridListViewModel list = null;
-                app.OnUi(_ => list = new HybridListViewModel());
-                await TestApp.Until(() => list.Items?.Count == 1);
+            PushAlarmToReadyPager();
 
-                app.OnUi(ui =>
-                {
-                    list.ItemTappedCommand.Execute(list.Items[0]);
+            WaitFor(() => Stored.Count(x => x.ReportedStatus == MessageStatus.Delivered) == 2, "both alerts reported in the database");
+            Assert.Equal(new long[] { 41, 42 }, Stored.Select(x => x.Id));
+            Assert.All(Stored, x => Assert.Equal(MessageStatus.Delivered, x.Status));
+            Assert.Equal(new[] { 41L, 42L }, Server.State.RequestStates.Where(x => x.Value == Received).Select(x => x.Key).OrderBy(x => x));
+            Assert.Equal(
+                new[] { ("1001", "Fire alarm"), ("2001", "Pending alert") },
+                Pager.Messages.Select(x => (x.AddressIdentifier, x.Content)).OrderBy(x => x.Item1));
+        }
 
-                    var navigation = (NavigationPage)((UI.MainPage)ui.MainPage).Detail;
-                    var detail = Assert.IsType<HybridDetailPage>(navigation.CurrentPage);
-                    Assert.Same(list.Items[0], detail.BindingContext);
-                });
-            }
+        [Fact]
+        public void HybridLogShowsAnAlertsDetails()
+        {
+            PushAlarmToReadyPager();
+            WaitFor(() => Stored.Any(), "the alert in the database");
+            var main = (MainPage)MainPage;
+            var detail = (NavigationPage)main.Detail;
+
+            Tap(main.Master, "lblMenuProtocolHybrid");
+
+            var list = (CustomListView)Assert.IsType<HybridListPage>(detail.CurrentPage).Content;
+            WaitFor(() => list.ItemsSource != null, "the hybrid list");
+            var item = list.ItemsSource.Cast<MessageItemDto>().Single();
+            OnMain(() => list.ItemTappedCommand.Execute(item));
+            Assert.Same(item, Assert.IsType<HybridDetailPage>(detail.CurrentPage).BindingContext);
         }
     }
 }

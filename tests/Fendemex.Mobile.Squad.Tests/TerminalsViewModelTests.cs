@@ -1,9 +1,13 @@
+using System.Linq;
+using Fendemex.Mobile.Squad.Android.Tests;
+using Fendemex.Mobile.Squad.UI;
 using Fendemex.Mobile.Squad.UI.Terminals;
+using Xamarin.Forms;
 using Xunit;
 
 namespace Fendemex.Mobile.Squad.Tests
 {
-    public class TerminalsViewModelTests
+    public class TerminalsViewModelTests : AppTest
     {
         /// <summary>
         /// The list view sets a null selection when its items are cleared.
@@ -11,14 +15,13 @@ namespace Fendemex.Mobile.Squad.Tests
         [Fact]
         public void ClearedPagerListSelectsNothing()
         {
-            using (new TestApp())
-            {
-                var viewModel = new TerminalsViewModel();
+            Boot();
+            var tabs = (TabPage)((NavigationPage)((MainPage)MainPage).Detail).RootPage;
+            var viewModel = (TerminalsViewModel)tabs.Children.OfType<TerminalsPage>().Single().BindingContext;
 
-                viewModel.SelectedPager = null;
+            OnMain(() => viewModel.SelectedPager = null);
 
-                Assert.Null(viewModel.SelectedPager);
-            }
+            Assert.Null(viewModel.SelectedPager);
         }
     }
 }
