@@ -1,5 +1,5 @@
-// Stand-in for Xamarin.Essentials.Platform (Android): keeps the activity Essentials works with
-// and the answers to the app's permission requests, which Geolocation checks.
+// Stand-in for Xamarin.Essentials.Platform (Android): keeps the answers to the app's permission
+// requests, which Geolocation checks.
 using System.Collections.Concurrent;
 using Android.App;
 using Android.Content.PM;
@@ -11,11 +11,8 @@ namespace Xamarin.Essentials
     {
         static readonly ConcurrentDictionary<string, Permission> permissions = new ConcurrentDictionary<string, Permission>();
 
-        public static Activity CurrentActivity { get; private set; }
-
         public static void Init(Activity activity, Bundle bundle)
         {
-            CurrentActivity = activity;
         }
 
         public static void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)

@@ -24,7 +24,6 @@ namespace Stubs.Android
         private static readonly Dictionary<Type, Service> services = new Dictionary<Type, Service>();
         private static readonly ConcurrentDictionary<int, Notification> notifications = new ConcurrentDictionary<int, Notification>();
         private static readonly ConcurrentQueue<Intent> intents = new ConcurrentQueue<Intent>();
-        private static readonly ConcurrentQueue<string> toasts = new ConcurrentQueue<string>();
         private static readonly ConcurrentQueue<Exception> crashes = new ConcurrentQueue<Exception>();
         private static readonly ConcurrentDictionary<string, string> contentFiles = new ConcurrentDictionary<string, string>();
         private static int startId;
@@ -75,8 +74,6 @@ namespace Stubs.Android
         /// <summary>Intents that opened another app (mail, settings, browser), oldest first.</summary>
         public static IReadOnlyList<Intent> Intents => intents.ToList();
 
-        public static IReadOnlyList<string> Toasts => toasts.ToList();
-
         public static IReadOnlyList<Exception> Crashes => crashes.ToList();
 
         public static IReadOnlyList<Activity> Activities
@@ -105,7 +102,6 @@ namespace Stubs.Android
 
             notifications.Clear();
             while (intents.TryDequeue(out _)) { }
-            while (toasts.TryDequeue(out _)) { }
             while (crashes.TryDequeue(out _)) { }
             Resources = new Resources(resources);
 
@@ -357,7 +353,6 @@ namespace Stubs.Android
 
         internal static void Toast(string text)
         {
-            toasts.Enqueue(text);
             Print("Toast", text);
         }
 
