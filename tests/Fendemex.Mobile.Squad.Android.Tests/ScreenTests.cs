@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Linq;
+using Arendi.BleLibrary.Simulation;
 using Fendemex.Mobile.Squad.Bluetooth;
 using Fendemex.Mobile.Squad.Bluetooth.Extensions;
 using Fendemex.Mobile.Squad.Bluetooth.Pagers;
@@ -34,19 +35,20 @@ namespace Fendemex.Mobile.Squad.Android.Tests
         private static Color ColorResource(string key) => (Color)Xamarin.Forms.Application.Current.Resources[key];
 
         [Fact]
-        public void TerminalsTabListsTheScannedPagerAndSelectingItConnectsIt()
+        public void TerminalsTabSelectionConnectsThePagerAndDropsThePreviousOne()
         {
             Boot();
-            var terminals = Tabs.Children.OfType<TerminalsPage>().Single();
-            var list = (ListView)terminals.Content;
-
-            OnMain(() => Tabs.CurrentPage = terminals);
-
-            WaitFor(() => ((ICollection)list.ItemsSource).Count > 0, "the pager in the list");
-            OnMain(() => Assert.Equal(Pager.Name, ((ViewCell)list.TemplatedItems[0]).View.Descendants().OfType<Label>().Single().Text));
-            OnMain(() => list.SelectedItem = list.ItemsSource.Cast<object>().Single());
+            SelectOnTerminalsTab(Pager);
             WaitFor(() => PagerReady && Pager.IsConnected, "the selected pager to be ready");
             Assert.IsType<MySquadPage>(Tabs.CurrentPage);
+            var previous = PagerManager.SelectedPager;
+
+            var other = Radio.Pagers[1];
+            SelectOnTerminalsTab(other);
+
+            WaitFor(() => PagerReady && PagerManager.SelectedPager.Name == other.Name && other.IsConnected, "the other pager to be ready");
+            WaitFor(() => !Pager.IsConnected && previous.State == PagerState.Idle, "the previous pager's link to drop");
+            Assert.False(previous.IsActive);
         }
 
         [Fact]
@@ -122,6 +124,22 @@ namespace Fendemex.Mobile.Squad.Android.Tests
                 // The registration follows to the new gateway; waiting for it leaves no request running.
                 WaitFor(() => moved.State.Registrations.Any(), "the registration at the new gateway");
             }
+        }
+
+        /// <summary>Opens the Terminals tab, waits until it lists the pager and taps its row.</summary>
+        private static void SelectOnTerminalsTab(SimulatedPager pager)
+        {
+            var terminals = Tabs.Children.OfType<TerminalsPage>().Single();
+            var list = (ListView)terminals.Content;
+            OnMain(() => Tabs.CurrentPage = terminals);
+
+            ViewCell row = null;
+            WaitFor(() =>
+            {
+                OnMain(() => row = list.TemplatedItems.Cast<ViewCell>().FirstOrDefault(cell => cell.View.Descendants().OfType<Label>().Single().Text == pager.Name));
+                return row != null;
+            }, pager.Name + " in the list");
+            OnMain(() => list.SelectedItem = row.BindingContext);
         }
     }
 }

@@ -227,19 +227,25 @@ namespace Fendemex.Mobile.Squad.Bluetooth.Tests
         }
 
         /// <summary>
-        /// Scans until the simulated pager is found, then selects and connects it as the pager
-        /// list does, and waits for Ready.
+        /// Scans until the first simulated pager is found, then selects and connects it and stops
+        /// the scan as the pager list does, and waits for Ready.
         /// </summary>
         private async Task<IPager> ConnectAsync()
         {
             var found = new TaskCompletionSource<IPager>(TaskCreationOptions.RunContinuationsAsynchronously);
-            this.manager.PagerDiscovered += (_, args) => found.TrySetResult(args.Pager);
+            this.manager.PagerDiscovered += (_, args) =>
+            {
+                if (args.Pager.Uuid.Value == this.device.Uuid)
+                {
+                    found.TrySetResult(args.Pager);
+                }
+            };
             this.manager.StartScan();
             var pager = await found.Task.WaitAsync(Timeout);
-            this.manager.StopScan();
 
             var ready = this.NextState(pager, PagerState.Ready);
             this.manager.ConnectToPager(pager);
+            this.manager.StopScan();
             await ready.WaitAsync(Timeout);
             return pager;
         }

@@ -1,5 +1,6 @@
 // Stand-in for Arendi.BleLibrary.Extention.PeripheralManager: scans for advertising devices, makes
-// a peripheral for each new one through the factory and keeps the list.
+// a peripheral for each new one through the factory and keeps the list; the peripherals it removes
+// are disposed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -58,12 +59,21 @@ namespace Arendi.BleLibrary.Extention
             }
         }
 
+        /// <summary>
+        /// Takes the peripheral off the list and disposes it, which drops its link and ends its
+        /// reconnecting.
+        /// </summary>
         public void Remove(T peripheral)
         {
             lock (this.peripherals)
             {
-                this.peripherals.Remove(peripheral);
+                if (!this.peripherals.Remove(peripheral))
+                {
+                    return;
+                }
             }
+
+            peripheral.Dispose();
         }
 
         /// <summary>
