@@ -37,6 +37,12 @@ namespace Fendemex.Log.Slf4Net.Xamarin.Sinks
 
         public void WriteLogEntry(LogLevel level, string name, string format, params object[] args)
         {
+            if (args == null || args.Length == 0)
+            {
+                global::Android.Util.Log.WriteLine(ConvertToLogPriority(level), name, format);
+                return;
+            }
+
             global::Android.Util.Log.WriteLine(ConvertToLogPriority(level), name, format, args);
         }
 
