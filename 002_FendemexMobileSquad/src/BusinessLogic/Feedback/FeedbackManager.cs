@@ -39,6 +39,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Feedback {
             // Subscribes to every newly selected pager; earlier pagers are not unsubscribed here.
             pagerManager.SelectedPagerChanged += (_, args) => {
                                                      if(args.Pager != null) {
+                                                         args.Pager.FeedbackService.FeedbackReceived -= OnFeedbackReceived;
                                                          args.Pager.FeedbackService.FeedbackReceived += OnFeedbackReceived;
                                                      }
                                                  };
