@@ -45,10 +45,16 @@ namespace Fendemex.Mobile.Squad.UI.Common
         {
             IsRefreshEnabled = false;
             
-            // If loading throws, IsRefreshEnabled stays false.
-            await LoadDataAsync();
-            
-            IsRefreshEnabled = true;
+            // If loading throws, IsRefreshEnabled is restored and the error still reaches the UI
+            // thread, as a failed first load does.
+            try
+            {
+                await LoadDataAsync();
+            }
+            finally
+            {
+                IsRefreshEnabled = true;
+            }
         });
 
         /// <summary>
