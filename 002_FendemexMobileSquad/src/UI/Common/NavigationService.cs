@@ -35,7 +35,7 @@ namespace Fendemex.Mobile.Squad.UI.Common
             // The popped page is logged after removal; popping at the root page returns null here.
             Page pagedRemoved = await detailPage.PopAsync(animated);
             
-            var message = "Popped " + pagedRemoved.GetType().FullName;
+            var message = "Popped " + pagedRemoved?.GetType().FullName;
             log.Info(message);
             
             Telemetry.Track(message);
