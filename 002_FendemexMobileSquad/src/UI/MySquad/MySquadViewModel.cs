@@ -142,7 +142,14 @@ namespace Fendemex.Mobile.Squad.UI.MySquad
             // Status messages may arrive off the UI thread, and bound properties must be set on
             // the main thread. Current is read when the call runs, so the newest status wins over
             // any stale one.
-            Device.BeginInvokeOnMainThread(() => Refresh(applicationStatus.Current));
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                var status = applicationStatus;
+                if (status != null)
+                {
+                    Refresh(status.Current);
+                }
+            });
         }
 
         private void Refresh(ApplicationStatus newStatus)
