@@ -29,6 +29,7 @@ using Fendemex.Mobile.Squad.UI.Common;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 using LogLevel = Fendemex.Log.Slf4Net.LogLevel;
 
@@ -262,6 +263,8 @@ namespace Fendemex.Mobile.Squad.Shared
             var network = Locator.Current.GetService<INetwork>();
             var pushNotificationService = Locator.Current.GetService<IPushNotificationService>();
             var pagerManager = Locator.Current.GetService<IPagerManager>();
+            object selectedPager = null;
+            var attachedPagers = new ConditionalWeakTable<object, object>();
 
             bluetoothManager.StateChanged += (sender, args) =>
             {
@@ -289,18 +292,23 @@ namespace Fendemex.Mobile.Squad.Shared
             {
                 settings.PagerUUID = args.Pager?.Uuid?.Value;
                 settings.PagerName = args.Pager?.Name;
+                selectedPager = args.Pager;
 
-                if (args.Pager != null)
+                if (args.Pager != null && !attachedPagers.TryGetValue(args.Pager, out _))
                 {
-                    // Handlers are added to each newly selected pager and never removed, so a
-                    // pager that is selected again gets a second set and sends each message twice.
+                    attachedPagers.Add(args.Pager, null);
+
+                    // Handlers are added once per pager and only pass on events while that pager
+                    // is the selected one.
                     args.Pager.ModeChanged += (sernder2, args2) =>
                     {
+                        if (!ReferenceEquals(args.Pager, selectedPager)) return;
                         MessagingCenter.Send(sernder2, "PAGER_MODE_CHANGED", args2);
                     };
 
                     args.Pager.StateChanged += (sender2, args2) =>
                     {
+                        if (!ReferenceEquals(args.Pager, selectedPager)) return;
                         // The serial and pager id are saved only once a connection is made,
                         // because they are read from the connected pager.
                         if (args2.NewState == PagerState.Ready)
