@@ -74,6 +74,11 @@ namespace Fendemex.Mobile.Squad.Android.Services
                 gatewayChannel.SetSound(squadSettings.NotifyGatewayErrorSound ? RingtoneManager.GetDefaultUri(RingtoneType.Notification) : null, audioAttributes);
                 gatewayChannel.EnableVibration(squadSettings.NotifyGatewayErrorVibrate);
                 notificationManager.CreateNotificationChannel(gatewayChannel);
+
+                var defaultChannel = new NotificationChannel(DefaultChannelId, Locale.Instance.settings_notification, NotificationImportance.Low);
+                defaultChannel.SetSound(null, null);
+                defaultChannel.EnableVibration(false);
+                notificationManager.CreateNotificationChannel(defaultChannel);
             }
         }
 
@@ -145,8 +150,9 @@ namespace Fendemex.Mobile.Squad.Android.Services
             if ((int)Build.VERSION.SdkInt >= 26)
             {
                 // Uses the pager channel when the pager state changed, otherwise the gateway
-                // channel, including when nothing changed.
-                notificationBuilder.SetChannelId(isPagerStatusChanged ? PagerChannelId : GatewayChannelId);
+                // channel when the gateway state changed, and the quiet default channel when
+                // nothing changed.
+                notificationBuilder.SetChannelId(isPagerStatusChanged ? PagerChannelId : (isGatewayStatusChanged ? GatewayChannelId : DefaultChannelId));
             }
             else
             {
