@@ -5,7 +5,7 @@ using Arendi.BleLibrary.Extention;
 namespace Fendemex.Mobile.Squad.Bluetooth.Pagers
 {
 	/// <summary>
-	/// Event data naming one pager; it never holds null.
+	/// Event data naming one pager; it holds null when the selection is cleared.
 	/// </summary>
 	public class PagerEventArgs : EventArgs
 	{
@@ -19,11 +19,6 @@ namespace Fendemex.Mobile.Squad.Bluetooth.Pagers
 
 		public PagerEventArgs(IPager pager)
 		{
-			if (pager == null)
-			{
-                throw new ArgumentNullException(nameof(pager));
-			}
-
 			Pager = pager;
 		}
 

@@ -66,7 +66,7 @@ namespace Fendemex.Mobile.Squad.Bluetooth.Pagers
                 }
 
                 selectedPager = value;
-                // Also raised with a null value; PagerEventArgs then throws ArgumentNullException.
+                // Also raised with a null value, so listeners learn that the selection was cleared.
                 SelectedPagerChanged?.Invoke(this, new PagerEventArgs(value));
             }
         }
