@@ -153,10 +153,21 @@ namespace Fendemex.Mobile.Squad.Bluetooth.Services.Feedback
 
         private async void OnPortNotificationReceived(object sender, NotificationReceivedEventArgs args)
         {
-            FeedbackItem item;
+            FeedbackItem item = default(FeedbackItem);
+            bool built;
+            try
+            {
+                built = this.feedbackItemBuilder.AddPortBytes(args.Data) && this.feedbackItemBuilder.TryBuild(out item);
+            }
+            catch (Exception ex)
+            {
+                // The port value may arrive over several notifications; wait for the next one.
+                Telemetry.Report(ex, SeverityLevel.Information, null);
+                return;
+            }
             // A port notification completes the item; the builder is reset before the event is
             // raised so the next item starts empty.
-            if (this.feedbackItemBuilder.AddPortBytes(args.Data) && this.feedbackItemBuilder.TryBuild(out item))
+            if (built)
             {
                 this.feedbackItemBuilder.Reset();
                 this.FeedbackReceived?.Invoke(this, new FeedbackEventArgs(item));
