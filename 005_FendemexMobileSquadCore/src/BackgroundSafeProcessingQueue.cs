@@ -55,18 +55,23 @@ namespace Fendemex.Mobile.Squad.Core
             }
 
             List<TItem> completedItems = new List<TItem>();
-            foreach (var item in items)
+            try
             {
-                // Items run one at a time. A false result keeps the item for the next pass.
-                if (await this.processFunc(item))
-                    completedItems.Add(item);
+                foreach (var item in items)
+                {
+                    // Items run one at a time. A false result keeps the item for the next pass.
+                    if (await this.processFunc(item))
+                        completedItems.Add(item);
+                }
             }
-
-            lock (this.queue)
+            finally
             {
-                this.queue.RemoveWhere(x => completedItems.Contains(x));
-                if (this.queue.Count > 0) // New items could be added while the queue was being processed.
-                    ScheduleNextProcessing();
+                lock (this.queue)
+                {
+                    this.queue.RemoveWhere(x => completedItems.Contains(x));
+                    if (this.queue.Count > 0) // New items could be added while the queue was being processed.
+                        ScheduleNextProcessing();
+                }
             }
         }
 
