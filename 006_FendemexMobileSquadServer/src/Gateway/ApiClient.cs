@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
@@ -120,10 +121,10 @@ namespace Fendemex.Mobile.Squad.Server.Gateway
       catch (Exception e)
       {
         Telemetry.Report(e, SeverityLevel.Error,
-          new (string, string)[]
+          new Dictionary<string, string>
           {
-            ("request.uri", uri?.ToString()),
-            ("request.exception", exception?.ToString())
+            { "request.uri", uri?.ToString() },
+            { "request.exception", exception?.ToString() }
           });
       }
 
