@@ -139,15 +139,15 @@ namespace Fendemex.ComLibrary.Phoenix.Scheduling.Commands
 
             int offset = nvmFrame.Offset + 1;
             // A reply holding only the type byte reports no chunk status and is rejected.
-            if (offset == nvmFrame.Count)
+            if (offset == nvmFrame.Offset + nvmFrame.Count)
             {
                 return Result.DataInvalid;
             }
 
-            while (offset < nvmFrame.Count)
+            while (offset < nvmFrame.Offset + nvmFrame.Count)
             {
                 // count less than block ID + offset + length + result
-                if ((nvmFrame.Count - offset) < 7)
+                if ((nvmFrame.Offset + nvmFrame.Count - offset) < 7)
                 {
                     return Result.DataIncomplete;
                 }
