@@ -51,7 +51,7 @@ namespace Fendemex.ComLibrary.Phoenix.Scheduling.Commands
                 return Result.None;
 
             this.featureFlags = new byte[length];
-            Array.Copy(sciFrame.Buffer, 1, this.featureFlags, 0, length);
+            Array.Copy(sciFrame.Buffer, sciFrame.Offset + 1, this.featureFlags, 0, length);
 
             return Result.Success;
         }
