@@ -82,10 +82,10 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
                 // failed, the address variable keeps the value that GetUInt assigned to it.
                 if ((configuration.GetUInt(Path(SettingsPathTemplates.PocsagChannelEndaddress, index), out endaddress) == null) && (endaddress < address))
                 {
-                    // The reported accepted range runs from 8 up to the start address. For
-                    // example, with address 0x100 and end address 0x50, the range is {8, 0x100}
-                    // and the value is 0x50.
-                    report.Add(new OutOfRangeIssue(Classification.Error, Path(SettingsPathTemplates.PocsagChannelEndaddress, index), new uint[] { 0x000008, address }, endaddress));
+                    // The reported accepted range runs from the start address up to the maximum.
+                    // For example, with address 0x100 and end address 0x50, the range is
+                    // {0x100, 0x1FFFFF} and the value is 0x50.
+                    report.Add(new OutOfRangeIssue(Classification.Error, Path(SettingsPathTemplates.PocsagChannelEndaddress, index), new uint[] { address, 0x1FFFFF }, endaddress));
                 }                
             }
         }
