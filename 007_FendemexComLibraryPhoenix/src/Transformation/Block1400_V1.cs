@@ -6,7 +6,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             : base(0x1400, 0x000001, 22)
         {
             // Selected profile byte at offset 0.
-            AddSetting(new BlockElementUInt8(this, 0, "/Configuration/Settings/Profile/Selected", 0, 0, 8));
+            AddSetting(new BlockElementUInt8(this, 0, "/Configuration/Settings/Profile/Selected", 0, 0, 79));
 
             for (int i = 0; i < 80; i++)
             {
