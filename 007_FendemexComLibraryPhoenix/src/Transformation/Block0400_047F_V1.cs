@@ -82,10 +82,10 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
                 // address value read just above.
                 if ((configuration.GetUInt(Path("/Configuration/Settings/Pocsag/Channel/Set{0}/Endaddress", index), out endaddress) == null) && (endaddress < address))
                 {
-                    // The reported range runs from 8 up to the start address. For example, address
-                    // 0x200 with end address 0x100 reports the range {8, 0x200} and the value
-                    // 0x100.
-                    report.Add(new OutOfRangeIssue(Classification.Error, Path("/Configuration/Settings/Pocsag/Channel/Set{0}/Endaddress", index), new uint[] { 0x000008, address }, endaddress));
+                    // The reported range runs from the start address up to the maximum. For
+                    // example, address 0x200 with end address 0x100 reports the range
+                    // {0x200, 0x1FFFFF} and the value 0x100.
+                    report.Add(new OutOfRangeIssue(Classification.Error, Path("/Configuration/Settings/Pocsag/Channel/Set{0}/Endaddress", index), new uint[] { address, 0x1FFFFF }, endaddress));
                 }
             }
         }
