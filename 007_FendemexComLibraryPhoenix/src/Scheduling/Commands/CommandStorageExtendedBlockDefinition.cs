@@ -60,11 +60,11 @@ namespace Fendemex.ComLibrary.Phoenix.Scheduling.Commands
             int offset = protocolFrame.Offset + COMMAND_LENGTH;
 
             //Read Payload
-            while ((offset + COMMAND_CRC_LENGTH) < protocolFrame.Count)
+            while ((offset + COMMAND_CRC_LENGTH) < protocolFrame.Offset + protocolFrame.Count)
             {
 
                 // A trailing partial entry means the frame was cut short.
-                if ((protocolFrame.Count - offset) < COMMAND_DEFINITION_CONFIRM_ENTRY_LENGTH)
+                if ((protocolFrame.Offset + protocolFrame.Count - offset) < COMMAND_DEFINITION_CONFIRM_ENTRY_LENGTH)
                 {
                     return Result.DataIncomplete;
                 }
@@ -90,9 +90,9 @@ namespace Fendemex.ComLibrary.Phoenix.Scheduling.Commands
             // The CRC covers everything after the subcommand byte up to, but not including, the
             // CRC itself.
             var crcOffset = protocolFrame.Offset + COMMAND_LENGTH;
-            var crcLength = protocolFrame.Count - crcOffset - COMMAND_CRC_LENGTH;
+            var crcLength = protocolFrame.Offset + protocolFrame.Count - crcOffset - COMMAND_CRC_LENGTH;
 
-            if (protocolFrame.Count - offset < COMMAND_CRC_LENGTH)
+            if (protocolFrame.Offset + protocolFrame.Count - offset < COMMAND_CRC_LENGTH)
             {
                 return Result.DataIncomplete;
             }

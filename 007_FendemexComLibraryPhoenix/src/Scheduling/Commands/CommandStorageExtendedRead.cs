@@ -137,10 +137,10 @@ namespace Fendemex.ComLibrary.Phoenix.Scheduling.Commands
             int offset = nvmFrame.Offset + 1;
             // The last two bytes are the CRC, so entries are parsed only while more than two bytes
             // remain.
-            while ((offset + 2) < nvmFrame.Count)
+            while ((offset + 2) < nvmFrame.Offset + nvmFrame.Count)
             {
                 // count less than block ID + offset + length + result
-                if ((nvmFrame.Count - offset) < 7)
+                if ((nvmFrame.Offset + nvmFrame.Count - offset) < 7)
                 {
                     return Result.DataIncomplete;
                 }
@@ -161,7 +161,7 @@ namespace Fendemex.ComLibrary.Phoenix.Scheduling.Commands
                 int chunkLength = requestLength;
                 // On success the entry is followed by requestLength data bytes, and the CRC must
                 // still fit after them.
-                if ((result == Result.Success) && ((offset + 7 + chunkLength + 2) > nvmFrame.Count))
+                if ((result == Result.Success) && ((offset + 7 + chunkLength + 2) > nvmFrame.Offset + nvmFrame.Count))
                 {
                     return Result.DataIncomplete;
                 }
@@ -184,9 +184,9 @@ namespace Fendemex.ComLibrary.Phoenix.Scheduling.Commands
 
             // check CRC
             int crcPosition = nvmFrame.Offset + 1;
-            int crcLength = nvmFrame.Count - crcPosition - 2;
+            int crcLength = nvmFrame.Offset + nvmFrame.Count - crcPosition - 2;
 
-            if ((nvmFrame.Count - offset) < 2)
+            if ((nvmFrame.Offset + nvmFrame.Count - offset) < 2)
             {
                 return Result.DataIncomplete;
             }
