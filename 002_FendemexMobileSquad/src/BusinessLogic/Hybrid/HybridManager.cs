@@ -59,6 +59,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Hybrid
             {
                 if (args.Pager != null)
                 {
+                    args.Pager.StateChanged -= this.OnPagerStateChanged;
                     args.Pager.StateChanged += this.OnPagerStateChanged;
                 }
             };

@@ -43,6 +43,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Location
             {
                 if (args.Pager != null)
                 {
+                    args.Pager.LocationService.LocationRequested -= this.OnLocationRequested;
                     args.Pager.LocationService.LocationRequested += this.OnLocationRequested;
                 }
             };

@@ -76,7 +76,9 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Server
             {
                 if (args.Pager != null)
                 {
+                    args.Pager.ModeChanged -= this.OnPagerModeChanged;
                     args.Pager.ModeChanged += this.OnPagerModeChanged;
+                    args.Pager.StateChanged -= this.OnPagerStateChanged;
                     args.Pager.StateChanged += this.OnPagerStateChanged;
                 }
             };
