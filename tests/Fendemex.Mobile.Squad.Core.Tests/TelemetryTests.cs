@@ -27,7 +27,7 @@ namespace Fendemex.Mobile.Squad.Core.Tests
 
             Telemetry.Track("tab");
             Telemetry.Report(new Exception("a"), SeverityLevel.Information, null);
-            Telemetry.Report(new Exception("b"), SeverityLevel.Error, new (string, string)[] { ("request.uri", "u"), ("request.exception", null) });
+            Telemetry.Report(new Exception("b"), SeverityLevel.Error, new Dictionary<string, string> { { "request.uri", "u" }, { "request.exception", null } });
 
             Assert.Equal(new[]
             {

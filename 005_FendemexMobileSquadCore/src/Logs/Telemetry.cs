@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace Fendemex.Mobile.Squad.Core.Logs
@@ -29,21 +28,6 @@ namespace Fendemex.Mobile.Squad.Core.Logs
         public static void Report(Exception exception, SeverityLevel severityLevel = SeverityLevel.Error, Dictionary<string, string> data = null)
         {
             telemetryProvider.Report(exception, severityLevel, data);
-        }
-
-        /// <summary>
-        /// Takes the data as (name, value) tuples; they are handed on as a dictionary, a later name
-        /// replacing an earlier one.
-        /// </summary>
-        public static void Report(Exception exception, SeverityLevel severityLevel, IEnumerable data)
-        {
-            var dictionary = new Dictionary<string, string>();
-            foreach (ValueTuple<string, string> item in data)
-            {
-                dictionary[item.Item1] = item.Item2;
-            }
-
-            telemetryProvider.Report(exception, severityLevel, dictionary);
         }
 
         public static void Track(string eventName, Dictionary<string, string> data = null)
