@@ -31,6 +31,8 @@ namespace Fendemex.Mobile.Squad.Android.Tests
             Assert.True(notification.Ongoing);
             Assert.Equal(Status.Text, notification.Text);
             Assert.Equal(Resource.Drawable.icon_logo_red_24, notification.SmallIcon);
+            // With no change to alert about, the status goes on the quiet default channel.
+            Assert.Equal("fendemex.mobile.squad.android", notification.ChannelId);
             Assert.Contains(File.ReadAllLines(Path.Combine(Phone.DataDirectory, "runtime.log")), line => line.Contains("MainActivity") && line.Contains("OnCreate"));
         }
 
