@@ -52,9 +52,9 @@ namespace Fendemex.Mobile.Squad.Server
         var collectionValue = value as ICollection;
         if (collectionValue != null)
         {
-          foreach (object v1 in collectionValue)
+          foreach (object element in collectionValue)
           {
-            result.Add(key + "=" + Uri.EscapeDataString(v1.ToString()));
+            result.Add(key + "=" + Uri.EscapeDataString(element.ToString()));
           }
         }
         else if (value != null)

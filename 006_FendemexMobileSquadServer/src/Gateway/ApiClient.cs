@@ -74,11 +74,11 @@ namespace Fendemex.Mobile.Squad.Server.Gateway
         request.Headers.Add(ApiClient.LoginHeadersKey, this.settings.Apikey ?? "<Unknown>");
         try
         {
-          response = await this.httpClient.SendAsync(request).ConfigureAwait(continueOnCapturedContext: false);
+          response = await this.httpClient.SendAsync(request).ConfigureAwait(false);
           // A non-success status, including an unfollowed redirect, throws and goes to the catch
           // block.
           response.EnsureSuccessStatusCode();
-          using (System.IO.Stream responseStream = await response.Content.ReadAsStreamAsync().ConfigureAwait(continueOnCapturedContext: false))
+          using (System.IO.Stream responseStream = await response.Content.ReadAsStreamAsync().ConfigureAwait(false))
           using (System.IO.StreamReader textReader = new System.IO.StreamReader(responseStream))
           using (JsonTextReader reader = new JsonTextReader(textReader))
           {
@@ -92,15 +92,10 @@ namespace Fendemex.Mobile.Squad.Server.Gateway
           // immediately. Only unhandled failures are retried until the attempts run out.
           if (this.HandleError(e, response, request.RequestUri) || remainingRetries < 0)
           {
-            log.WarnFormat("SendRequestAsync failed; url='{0}' exception='{1}'", new object[2]
-            {
-              request.RequestUri,
-              (object) e.GetFullMessage()
-            });
+            log.WarnFormat("SendRequestAsync failed; url='{0}' exception='{1}'", request.RequestUri, e.GetFullMessage());
             throw;
           }
         }
-        response = (HttpResponseMessage) null;
       }
     }
 

@@ -23,31 +23,31 @@ namespace Fendemex.Mobile.Squad.Server.Gateway
 
     public Task<ApiResult> Register(PagerRegisterDto data)
     {
-      log.DebugFormat("Register; data='{0}'", (object) data);
+      log.DebugFormat("Register; data='{0}'", data);
       return this.PostAsync<ApiResult>("Mobile/Register", data);
     }
 
     public Task<ApiResult> Unregister(PagerUnregisterDto data)
     {
-      log.DebugFormat("Unregister; data='{0}'", (object) data);
+      log.DebugFormat("Unregister; data='{0}'", data);
       return this.PostAsync<ApiResult>("Mobile/Unregister", data);
     }
 
     public Task<ApiResult> UpdatePagerRequestStateAsync(UpdatePagerRequestStateArgs data)
     {
-      log.DebugFormat("UpdatePagerRequestStateAsync; data='{0}'", (object) data);
+      log.DebugFormat("UpdatePagerRequestStateAsync; data='{0}'", data);
       return this.PostAsync<ApiResult>("pager/UpdatePagerRequestState", data);
     }
 
     public Task<ApiResult> SendPagerFeedbackAsync(PagerFeedbackDto data)
     {
-      log.DebugFormat("SendPagerFeedbackAsync; data='{0}'", (object) data);
+      log.DebugFormat("SendPagerFeedbackAsync; data='{0}'", data);
       return this.PostAsync<ApiResult>("pager/feedback", data);
     }
 
     public Task<PendingHybridAlertDto[]> LoadPendingHybridAlerts(PendingHybridAlertFilter filter)
     {
-      log.DebugFormat("LoadPendingHybridAlerts; filter='{0}'", (object) filter);
+      log.DebugFormat("LoadPendingHybridAlerts; filter='{0}'", filter);
       // The filter is sent as GET query parameters, so its property names are the wire names.
       return this.GetAsync<PendingHybridAlertDto[]>("pager/LoadPendingHybridAlerts", filter);
     }
@@ -59,13 +59,13 @@ namespace Fendemex.Mobile.Squad.Server.Gateway
     public async Task<bool> PingAsync()
     {
       log.DebugFormat("PingAsync");
-      string text = await this.GetAsync<string>("Log/Ping").ConfigureAwait(continueOnCapturedContext: false);
-      return "ping ok" == text;
+      string reply = await this.GetAsync<string>("Log/Ping").ConfigureAwait(false);
+      return "ping ok" == reply;
     }
 
     public Task<string> GetTokenAsync(VoipGetTokenDto data)
     {
-      log.DebugFormat("GetTokenAsync; data='{0}'", (object) data);
+      log.DebugFormat("GetTokenAsync; data='{0}'", data);
       // The token is the JSON-decoded string body of the response.
       return this.PostAsync<string>("Voip/GetToken", data);
     }

@@ -22,7 +22,7 @@ namespace Fendemex.Mobile.Squad.Server.Gateway
     /// Uses a fixed 30-second timeout.
     /// </summary>
     public GatewaySettings(Func<string> baseUrl, Func<string> apikey)
-      : this(baseUrl, apikey, (Func<TimeSpan>) (() => TimeSpan.FromSeconds(30.0)))
+      : this(baseUrl, apikey, () => TimeSpan.FromSeconds(DefaultTimeoutSeconds))
     {
     }
 

@@ -15,7 +15,7 @@ namespace Fendemex.Mobile.Squad.Server.Gateway.Data.Feedback
 
     public override string ToString()
     {
-      return string.Format("PagerSerialNumber='{0}', Hostname='{1}', Port='{2}', Payload='{3}'", (object) this.PagerSerialNumber, (object) this.Hostname, (object) this.Port, (object) this.Payload);
+      return string.Format("PagerSerialNumber='{0}', Hostname='{1}', Port='{2}', Payload='{3}'", this.PagerSerialNumber, this.Hostname, this.Port, this.Payload);
     }
   }
 }

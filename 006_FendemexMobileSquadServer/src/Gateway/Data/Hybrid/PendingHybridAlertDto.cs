@@ -17,7 +17,7 @@ namespace Fendemex.Mobile.Squad.Server.Gateway.Data.Hybrid
 
     public override string ToString()
     {
-      return string.Format("Id='{0}', AddressId='{1}', SentTime='{2}', Message='{3}'", (object) this.Id, (object) this.AddressId, (object) this.SentTime, (object) this.Message);
+      return string.Format("Id='{0}', AddressId='{1}', SentTime='{2}', Message='{3}'", this.Id, this.AddressId, this.SentTime, this.Message);
     }
   }
 }

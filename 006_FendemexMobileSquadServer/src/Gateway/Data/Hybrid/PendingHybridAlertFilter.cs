@@ -24,7 +24,7 @@ namespace Fendemex.Mobile.Squad.Server.Gateway.Data.Hybrid
 
     public override string ToString()
     {
-      return string.Format("UserKey='{0}', FromDate='{1}', ExcludeRequests='{2}', Total='{3}'", (object) this.UserKey, (object) this.FromDate, (object) this.ExcludeRequests.ToCustomString<long>((Func<long, object>) (x => (object) x), ", "), (object) this.Total);
+      return string.Format("UserKey='{0}', FromDate='{1}', ExcludeRequests='{2}', Total='{3}'", this.UserKey, this.FromDate, this.ExcludeRequests.ToCustomString(x => x, ", "), this.Total);
     }
   }
 }

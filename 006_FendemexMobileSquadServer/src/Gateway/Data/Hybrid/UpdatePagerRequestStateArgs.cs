@@ -17,7 +17,7 @@ namespace Fendemex.Mobile.Squad.Server.Gateway.Data.Hybrid
 
     public override string ToString()
     {
-      return string.Format("RequestId='{0}', State='{1}'", (object) this.RequestId, (object) this.State);
+      return string.Format("RequestId='{0}', State='{1}'", this.RequestId, this.State);
     }
   }
 }

@@ -22,7 +22,7 @@ namespace Fendemex.Mobile.Squad.Server.Gateway.Data.Pager
 
     public override string ToString()
     {
-      return string.Format("SerialNumber='{0}', PagerId='{1}', DeviceId='{2}', Platform='{3}', AppVersion='{4}', UseVoipPush='{5}'", (object) this.SerialNumber, (object) this.PagerId, (object) this.DeviceId, (object) this.Platform, (object) this.AppVersion, (object) this.UseVoipPush);
+      return string.Format("SerialNumber='{0}', PagerId='{1}', DeviceId='{2}', Platform='{3}', AppVersion='{4}', UseVoipPush='{5}'", this.SerialNumber, this.PagerId, this.DeviceId, this.Platform, this.AppVersion, this.UseVoipPush);
     }
   }
 }
