@@ -219,11 +219,11 @@ namespace Fendemex.Mobile.Squad.BusinessLogic
         /// </summary>
         private bool ShouldDelayChange(ApplicationStatus active, ApplicationStatus requested)
         {
-            var pagerNotReachable = active.Is(ApplicationStatusFlag.PagerNotReachable) && !requested.Is(ApplicationStatusFlag.PagerNotReachable);
-            var gatewayNotReachable = active.Is(ApplicationStatusFlag.GatewayNotReachable) && !requested.Is(ApplicationStatusFlag.GatewayNotReachable);
-            var pageInactiveChanged = active.Is(ApplicationStatusFlag.PagerInactive) != requested.Is(ApplicationStatusFlag.PagerInactive);
+            var pagerErrorCleared = active.Is(ApplicationStatusFlag.PagerNotReachable) && !requested.Is(ApplicationStatusFlag.PagerNotReachable);
+            var gatewayErrorCleared = active.Is(ApplicationStatusFlag.GatewayNotReachable) && !requested.Is(ApplicationStatusFlag.GatewayNotReachable);
+            var pagerInactiveChanged = active.Is(ApplicationStatusFlag.PagerInactive) != requested.Is(ApplicationStatusFlag.PagerInactive);
 
-            return !pagerNotReachable && !gatewayNotReachable && !pageInactiveChanged;
+            return !pagerErrorCleared && !gatewayErrorCleared && !pagerInactiveChanged;
         }
 
         private void OnDelayedChange(object sender, ApplicationStatus args)

@@ -45,7 +45,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization
             }
 
             // Full matching: while empty, this set matches no path, so it excludes nothing.
-            ConfigurationFilterSet configured = new ConfigurationFilterSet(ConfigurationFilterSet.Mode.FullMatch);
+            ConfigurationFilterSet unconfiguredBundleNames = new ConfigurationFilterSet(ConfigurationFilterSet.Mode.FullMatch);
 
             // The bundle list is only queried when melody assignment is requested, since only that
             // category reads bundle names.
@@ -67,7 +67,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization
                 {
                     if (!commandBundleList.BundleList[i])
                     {
-                        configured.Add(string.Format("/Configuration/Settings/Bundle/Set{0}/Name", i));
+                        unconfiguredBundleNames.Add(string.Format("/Configuration/Settings/Bundle/Set{0}/Name", i));
                     }
                 }
 
@@ -81,7 +81,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization
             // RemoveUnmatched is applied before RemoveMatched, so an unconfigured bundle is dropped
             // even when the read filter matches it.
             BlockManager.Instance.Filter(selected, read, ConfigurationFilterAction.RemoveUnmatched);
-            BlockManager.Instance.Filter(selected, configured, ConfigurationFilterAction.RemoveMatched);
+            BlockManager.Instance.Filter(selected, unconfiguredBundleNames, ConfigurationFilterAction.RemoveMatched);
             BlockManager.Instance.Filter(selected, true, false);
 
             // The capability selections of all categories are OR-ed together, starting from None.
@@ -123,7 +123,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Customization
             // The same include and exclude filters run again on the merged result, so capability
             // values outside the requested categories are dropped too.
             this.Configuration.Filter(read, ConfigurationFilterAction.RemoveUnmatched);
-            this.Configuration.Filter(configured, ConfigurationFilterAction.RemoveMatched);
+            this.Configuration.Filter(unconfiguredBundleNames, ConfigurationFilterAction.RemoveMatched);
 
             return Result.Success;
         }

@@ -66,16 +66,16 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Feedback {
                 throw new ArgumentNullException(nameof(feedbackItem));
             }
 
-            var isNotCompleted = false;
+            var changed = false;
             // Non-short-circuit | so the report step runs even when forwarding changed the status
             // in this pass.
-            isNotCompleted = isNotCompleted | await ProcessFeedbackForwardAsnc(feedbackItem)
+            changed = changed | await ProcessFeedbackForwardAsnc(feedbackItem)
                                  .ConfigureAwait(false);
-            isNotCompleted = isNotCompleted | await ProcessFeedbackReportAsync(feedbackItem)
+            changed = changed | await ProcessFeedbackReportAsync(feedbackItem)
                                  .ConfigureAwait(false);
 
             // Persists only if a status changed, avoiding needless writes on retry.
-            if(isNotCompleted) {
+            if(changed) {
                 await repository.UpdateAsync(feedbackItem)
                                 .ConfigureAwait(false);
             }

@@ -453,10 +453,10 @@ namespace Fendemex.Mobile.Squad.UI.Customization
             vibrator = "00000000";
             volume = sequence[0];
             duration = sequence[1];
-            int sequenceLength = sequence[2] / 8;
+            int stepLength = sequence[2] / 8;
             // For steps shorter than four bytes, vibration is read from offset 4, the same byte as
             // the light value.
-            int offsetVibrator = sequenceLength < 4 ? 4 : 5;
+            int offsetVibrator = stepLength < 4 ? 4 : 5;
             StringBuilder beeperBuilder = new StringBuilder();
             StringBuilder ledBuilder = new StringBuilder();
             StringBuilder vibratorBuilder = new StringBuilder();
@@ -464,15 +464,15 @@ namespace Fendemex.Mobile.Squad.UI.Customization
             {
                 // If any step lacks its terminator, the method returns early. All three patterns
                 // then keep their defaults, and steps already decoded are discarded.
-                if (sequence[(index + 1) * sequenceLength + 2] != 0x99)
+                if (sequence[(index + 1) * stepLength + 2] != 0x99)
                 {
                     return;
                 }
                 // A byte with no matching key decodes to '-' for tone and '0' for light or
                 // vibration, so unknown device values are lost on the next save.
-                beeperBuilder.Append(SupportedBeeper.Where(x => x.Value == sequence[index * sequenceLength + 3]).Select(x=>x.Key).DefaultIfEmpty('-').SingleOrDefault());
-                ledBuilder.Append(SupportedLed.Where(x => x.Value == sequence[index * sequenceLength + 4]).Select(x => x.Key).DefaultIfEmpty('0').Single());
-                vibratorBuilder.Append(SupportedVibrator.Where(x => x.Value == sequence[index * sequenceLength + offsetVibrator]).Select(x => x.Key).DefaultIfEmpty('0').Single());
+                beeperBuilder.Append(SupportedBeeper.Where(x => x.Value == sequence[index * stepLength + 3]).Select(x=>x.Key).DefaultIfEmpty('-').SingleOrDefault());
+                ledBuilder.Append(SupportedLed.Where(x => x.Value == sequence[index * stepLength + 4]).Select(x => x.Key).DefaultIfEmpty('0').Single());
+                vibratorBuilder.Append(SupportedVibrator.Where(x => x.Value == sequence[index * stepLength + offsetVibrator]).Select(x => x.Key).DefaultIfEmpty('0').Single());
             }
             beeper = beeperBuilder.ToString();
             led = ledBuilder.ToString();

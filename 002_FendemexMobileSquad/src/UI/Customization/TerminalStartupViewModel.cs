@@ -83,7 +83,7 @@ namespace Fendemex.Mobile.Squad.UI.Customization
 
             // Number of bytes per column, rounded up. Example: height 20 at 4 pixels per byte
             // needs 5 bytes.
-            var pseudoLinesPerLine = (height + pixelPerByte - 1) / pixelPerByte;
+            var bytesPerColumn = (height + pixelPerByte - 1) / pixelPerByte;
 
             var levelColors = new Color[levels];
             for (var i = 0; i < levels; ++i)
@@ -103,7 +103,7 @@ namespace Fendemex.Mobile.Squad.UI.Customization
                     {
                         // Example: 2 bits per pixel, 5 bytes per column, pixel (2, 6) reads byte 3
                         // + 10 + 1 = 14.
-                        var byteIndex = 3 + x * pseudoLinesPerLine + y / pixelPerByte;
+                        var byteIndex = 3 + x * bytesPerColumn + y / pixelPerByte;
                         var bitsShift = (pixelPerByte - 1 - y % pixelPerByte) * bitsPerPixel;
                         var bitmask = (1 << bitsPerPixel) - 1;
 
