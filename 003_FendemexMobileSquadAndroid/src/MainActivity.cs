@@ -59,7 +59,7 @@ namespace Fendemex.Mobile.Squad.Android
         {
             // The battery optimization API and the exemption request action exist only from API
             // 23.
-            if ((int)Build.VERSION.SdkInt >= 23)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.M)
             {
                 // Skips the prompt when the package is already exempt, so the user is asked only
                 // while the app is still subject to battery optimization.
@@ -111,7 +111,7 @@ namespace Fendemex.Mobile.Squad.Android
         /// </summary>
         public override void Finish()
         {
-            if ((int)Build.VERSION.SdkInt >= 21)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 FinishAndRemoveTask();
             }

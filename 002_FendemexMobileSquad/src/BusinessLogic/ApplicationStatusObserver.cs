@@ -98,8 +98,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic
         {
             // XOR yields the bits that changed; with no Current yet, int.MaxValue marks every flag
             // as changed.
-            var diff = Current != null ? (int)(Current.Status ^ status) : int.MaxValue;
-            var statusDiff = (ApplicationStatusFlag)diff;
+            var statusDiff = Current != null ? Current.Status ^ status : (ApplicationStatusFlag)int.MaxValue;
 
             var errorText = Locale.Instance.pagerstatus_pager_ready;
             // A newly raised pager or gateway error wins the message, so with both set the most

@@ -59,7 +59,7 @@ namespace Fendemex.Mobile.Squad.Android.Services
 
             // From API 26 sound and vibration belong to the channels, set here from the settings
             // when the channel is created.
-            if ((int)Build.VERSION.SdkInt >= 26)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
             {
                 var audioAttributes = new AudioAttributes.Builder()
                     .SetUsage(AudioUsageKind.Notification)
@@ -147,7 +147,7 @@ namespace Fendemex.Mobile.Squad.Android.Services
                 .SetWhen(JavaSystem.CurrentTimeMillis())
                 .SetOngoing(true);
 
-            if ((int)Build.VERSION.SdkInt >= 26)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
             {
                 // Uses the pager channel when the pager state changed, otherwise the gateway
                 // channel when the gateway state changed, and the quiet default channel when
@@ -198,7 +198,7 @@ namespace Fendemex.Mobile.Squad.Android.Services
 
             // From API 26 a service must be started as foreground, and it then has to call
             // StartForeground soon, as OnStartCommand does.
-            if ((int)Build.VERSION.SdkInt >= 26)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
             {
                 context.StartForegroundService(new Intent(context, typeof(ApplicationStatusNotificationService)));
             }

@@ -30,7 +30,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Server
         public Network()
         {
             // Connectivity
-            Xamarin.Essentials.Connectivity.ConnectivityChanged += (_, args) =>
+            Connectivity.ConnectivityChanged += (_, args) =>
             {
                 log.InfoFormat("ConnectivityChanged; args='{0}'", args);
 
@@ -49,7 +49,7 @@ namespace Fendemex.Mobile.Squad.BusinessLogic.Server
         {
             try
             {
-                var networkAccess = Xamarin.Essentials.Connectivity.NetworkAccess;
+                var networkAccess = Connectivity.NetworkAccess;
 
                 return Task.FromResult(networkAccess == NetworkAccess.Internet);
             }

@@ -87,7 +87,7 @@ namespace Fendemex.Mobile.Squad.UI.Terminals
 			}
 		}
 
-		public System.Windows.Input.ICommand ConnectCommand
+		public ICommand ConnectCommand
 		{
 			get
 			{

@@ -143,7 +143,7 @@ namespace Fendemex.Mobile.Squad.UI.Terminals
 
                 // Reference comparison: choosing a different item connects to it, while tapping
                 // the current one again only re-establishes the link if it is inactive.
-                if ((object)value != (object)selectedPager)
+                if (value != selectedPager)
                 {
                     selectedPager = value;
                     OnPropertyChanged(nameof(SelectedPager));
@@ -152,7 +152,7 @@ namespace Fendemex.Mobile.Squad.UI.Terminals
 
                     foreach(var p in Pagers)
                     {
-                        p.IsSelectedPager = (object)p == (object)selectedPager; 
+                        p.IsSelectedPager = p == selectedPager;
                     }
                 }
                 else if(value.IsActive == false)
@@ -193,7 +193,7 @@ namespace Fendemex.Mobile.Squad.UI.Terminals
             { 
                 // Marks the item matching the manager's current pager so the list can show it as
                 // the active one.
-                IsSelectedPager = (object)pagerManager.SelectedPager == (object)pagerEventArgs.Pager
+                IsSelectedPager = pagerManager.SelectedPager == pagerEventArgs.Pager
             };
 
             if (pagerListItem.IsSelectedPager)

@@ -108,9 +108,9 @@ namespace Fendemex.Mobile.Squad.Shared
         /// The log file and the database share the app's personal folder; both paths are also
         /// handed to EmailService.
         /// </summary>
-        private static readonly string runtimelogPath = Path.Combine(global::System.Environment.GetFolderPath(global::System.Environment.SpecialFolder.Personal), "runtime.log");
+        private static readonly string runtimelogPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "runtime.log");
 
-        private static readonly string databasePath = Path.Combine(global::System.Environment.GetFolderPath(global::System.Environment.SpecialFolder.Personal), "sqlite.db");
+        private static readonly string databasePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "sqlite.db");
 
         private static readonly byte[] bleLibraryLicenseKey = new byte[] { 0x00 };
 
