@@ -20,8 +20,8 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             // i%8; for example, set 10 is byte 1, bit 2.
             for (int i = 0; i < Size * 8; i++)
             {
-                int storageOffset = (int)(i / 8);
-                int storageOffsetBit = (int)(i % 8);
+                int storageOffset = i / 8;
+                int storageOffsetBit = i % 8;
                 AddSetting(new BlockElementBitfield(this, storageOffset, storageOffsetBit, 1, Path("/Configuration/Settings/Bundle/Set{0}/Monitoring/Enable", i), 0, 0, 1));
             }
         }

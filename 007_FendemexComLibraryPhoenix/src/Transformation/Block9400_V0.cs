@@ -11,7 +11,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
     /// </summary>
     internal class Block9400_V0 : Block
     {
-        public Block9400_V0() : base(37888, 0, 19)
+        public Block9400_V0() : base(DataBlockId.UnsolicitedConfiguration, 0, 19)
         {
             AddSetting(new BlockElementString(this, 0, 16, "/Configuration/Settings/Feedback/Unsolicited/Name", string.Empty));
             AddSetting(new BlockElementUInt8(this, 16, "/Configuration/Settings/Feedback/Unsolicited/Payload", 255, new byte[] { 0, 7, 255, 255 }));

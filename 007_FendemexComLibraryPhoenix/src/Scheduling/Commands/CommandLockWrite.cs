@@ -30,7 +30,7 @@ namespace Fendemex.ComLibrary.Phoenix.Scheduling.Commands
             // Layout is subcommand 0x10, then the 20 key bytes at 1..20, then the flags byte at
             // 21.
             var buffer = new byte[22];
-            buffer[0] = 0x10;
+            buffer[0] = COMMAND_LOCK_WRITE;
             System.Array.Copy(newLockKey, 0, buffer, 1, 20);
             buffer[21] = newFlags;
 
@@ -53,7 +53,7 @@ namespace Fendemex.ComLibrary.Phoenix.Scheduling.Commands
 
             // The confirm must echo the subcommand; other frames are left for other commands by
             // returning None.
-            if (protocolFrame.Buffer[protocolFrame.Offset] != 0x10)
+            if (protocolFrame.Buffer[protocolFrame.Offset] != COMMAND_LOCK_WRITE)
             {
                 return Result.None;
             }

@@ -100,7 +100,7 @@ namespace Fendemex.ComLibrary.Phoenix.Scheduling.Commands
 
             int offset = 1;
             var buffer = new byte[RequestSize];
-            buffer[0] = 0x40; // type read
+            buffer[0] = COMMAND_READ; // type read
 
             for (int i = 0; i < dataChunks.Count; i++)
             {
@@ -129,7 +129,7 @@ namespace Fendemex.ComLibrary.Phoenix.Scheduling.Commands
             {
                 return Result.None;
             }
-            if (nvmFrame.Buffer[nvmFrame.Offset] != (byte)0x40)
+            if (nvmFrame.Buffer[nvmFrame.Offset] != COMMAND_READ)
             {
                 return Result.None;
             }

@@ -97,7 +97,7 @@ namespace Fendemex.ComLibrary.Phoenix.Scheduling.Commands
 
             int offset = 1;
             var buffer = new byte[RequestSize];
-            buffer[0] = 0x41; // type write
+            buffer[0] = COMMAND_WRITE; // type write
 
             for (int i = 0; i < dataChunks.Count; i++)
             {
@@ -132,7 +132,7 @@ namespace Fendemex.ComLibrary.Phoenix.Scheduling.Commands
             {
                 return Result.None;
             }
-            if (nvmFrame.Buffer[nvmFrame.Offset] != (byte)0x41)
+            if (nvmFrame.Buffer[nvmFrame.Offset] != COMMAND_WRITE)
             {
                 return Result.None;
             }

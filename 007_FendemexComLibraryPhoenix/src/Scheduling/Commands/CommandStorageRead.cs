@@ -45,7 +45,7 @@ namespace Fendemex.ComLibrary.Phoenix.Scheduling.Commands
         {
             // Layout: type byte, then block, offset and length as big-endian 16-bit values.
             var buffer = new byte[7];
-            buffer[0] = 0x00; // type read
+            buffer[0] = COMMAND_READ; // type read
             BufferAccess.WriteUInt16BigEndian((ushort)this.sourceBlock, buffer, 1);
             BufferAccess.WriteUInt16BigEndian((ushort)this.sourceOffset, buffer, 3);
             BufferAccess.WriteUInt16BigEndian((ushort)this.sourceLength, buffer, 5);
@@ -66,7 +66,7 @@ namespace Fendemex.ComLibrary.Phoenix.Scheduling.Commands
             {
                 return Result.None;
             }
-            if (nvmFrame.Buffer[nvmFrame.Offset] != (byte)0x00)
+            if (nvmFrame.Buffer[nvmFrame.Offset] != COMMAND_READ)
             {
                 return Result.None;
             }

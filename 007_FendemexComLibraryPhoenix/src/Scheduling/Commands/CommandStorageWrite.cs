@@ -44,7 +44,7 @@ namespace Fendemex.ComLibrary.Phoenix.Scheduling.Commands
         {
             // Seven header bytes as in a read, followed by the data itself.
             var buffer = new byte[7 + this.destinationLength];
-            buffer[0] = 0x01; // type write
+            buffer[0] = COMMAND_WRITE; // type write
             BufferAccess.WriteUInt16BigEndian((ushort)this.destinationBlock, buffer, 1);
             BufferAccess.WriteUInt16BigEndian((ushort)this.destinationOffset, buffer, 3);
             BufferAccess.WriteUInt16BigEndian((ushort)this.destinationLength, buffer, 5);
@@ -67,7 +67,7 @@ namespace Fendemex.ComLibrary.Phoenix.Scheduling.Commands
             {
                 return Result.None;
             }
-            if (nvmFrame.Buffer[nvmFrame.Offset] != (byte)0x01)
+            if (nvmFrame.Buffer[nvmFrame.Offset] != COMMAND_WRITE)
             {
                 return Result.None;
             }

@@ -51,8 +51,8 @@ namespace Fendemex.ComLibrary.Phoenix.Scheduling.Commands
                 return Result.DataInvalid;
             }
 
-            this.payloads = new byte[(int) sciFrame.Buffer[sciFrame.Offset + 1]];
-            Array.Copy(sciFrame.Buffer, sciFrame.Offset + 2, this.payloads, 0, (int) sciFrame.Buffer[sciFrame.Offset + 1]);
+            this.payloads = new byte[sciFrame.Buffer[sciFrame.Offset + 1]];
+            Array.Copy(sciFrame.Buffer, sciFrame.Offset + 2, this.payloads, 0, sciFrame.Buffer[sciFrame.Offset + 1]);
 
             return Result.Success;
         }

@@ -26,7 +26,7 @@ namespace Fendemex.ComLibrary.Phoenix.Scheduling.Tasks {
         // The frame is the sequencer selector byte followed by the sequence. For example,
         // sequencer 1 with a 3-byte sequence gives 4 bytes starting with 0x06.
         byte[] input = new byte[1 + sequence.Length];
-        input[0] = (byte)0x06;
+        input[0] = 0x06;
         Array.Copy(sequence, 0, input, 1, sequence.Length);
 
         byte[] output = new byte[] { 0x06, 0x01 };
@@ -34,7 +34,7 @@ namespace Fendemex.ComLibrary.Phoenix.Scheduling.Tasks {
         command = new CommandCustom(SAPI.BLV, input, output);
       } else if (sequencer == Sequencer.Sequencer2) {
         byte[] input = new byte[1 + sequence.Length];
-        input[0] = (byte)0x07;
+        input[0] = 0x07;
         Array.Copy(sequence, 0, input, 1, sequence.Length);
 
         byte[] output = new byte[] { 0x07, 0x01 };
