@@ -106,19 +106,19 @@ namespace Fendemex.ComLibrary.Phoenix.Auxiliaries
                 var c = chars[charIndex + index];
                 // A char missing from the table is written as 63, the '?' position, and is not
                 // reported as an error.
-                byte index1 = 63;
+                byte code = 63;
                 for (var i = 0; i < encodingTable.GetLength(0); i++)
                 {
                     // The first matching index wins, so a char that appears more than once, such
                     // as the space at 32, 154 and 155, always encodes to its lowest index.
                     if (encodingTable[i] == c)
                     {
-                        index1 = (byte)i;
+                        code = (byte)i;
                         break;
                     }
                 }
 
-                bytes[byteIndex + index] = index1;
+                bytes[byteIndex + index] = code;
             }
 
             return charCount;

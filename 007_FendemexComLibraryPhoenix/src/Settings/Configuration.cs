@@ -1139,14 +1139,14 @@ namespace Fendemex.ComLibrary.Phoenix.Settings {
     /// </summary>
     public Configuration(Configuration configuration) {
       Clear();
-      XmlNode root1 = configuration.GetNode(MaskRoot, false);
-      if (root1 != null) {
+      XmlNode sourceRoot = configuration.GetNode(MaskRoot, false);
+      if (sourceRoot != null) {
         // Clear has just created the root, so this lookup cannot return null.
-        XmlNode root2 = GetNode(MaskRoot, false);
-        root2.RemoveAll();
-        foreach (XmlNode node1 in root1.ChildNodes) {
-          XmlNode node2 = ImportNode(node1, true);
-          root2.AppendChild(node2);
+        XmlNode targetRoot = GetNode(MaskRoot, false);
+        targetRoot.RemoveAll();
+        foreach (XmlNode sourceChild in sourceRoot.ChildNodes) {
+          XmlNode imported = ImportNode(sourceChild, true);
+          targetRoot.AppendChild(imported);
         }
       }
       Init();
@@ -1630,22 +1630,22 @@ namespace Fendemex.ComLibrary.Phoenix.Settings {
 
     // replace values of actual configuration by those of the given configuration
     public void Replace(Configuration configuration) {
-      XmlNode root1 = configuration.GetNode(MaskRoot, false);
-      if (root1 != null) {
-        XmlNode root2 = GetNode(MaskRoot, true);
-        List<XmlNode> removeRoot2 = new List<XmlNode>();
-        foreach (XmlNode node in root2.ChildNodes) {
+      XmlNode sourceRoot = configuration.GetNode(MaskRoot, false);
+      if (sourceRoot != null) {
+        XmlNode targetRoot = GetNode(MaskRoot, true);
+        List<XmlNode> childrenToRemove = new List<XmlNode>();
+        foreach (XmlNode node in targetRoot.ChildNodes) {
           if (node.Name != "Header") {
-            removeRoot2.Add(node);
+            childrenToRemove.Add(node);
           }
         }
-        foreach (XmlNode node in removeRoot2) {
-          root2.RemoveChild(node);
+        foreach (XmlNode node in childrenToRemove) {
+          targetRoot.RemoveChild(node);
         }
-        foreach (XmlNode node1 in root1.ChildNodes) {
-          if (node1.Name != "Header") {
-            XmlNode node2 = ImportNode(node1, true);
-            root2.AppendChild(node2);
+        foreach (XmlNode sourceChild in sourceRoot.ChildNodes) {
+          if (sourceChild.Name != "Header") {
+            XmlNode imported = ImportNode(sourceChild, true);
+            targetRoot.AppendChild(imported);
           }
         }
       }
@@ -1653,20 +1653,20 @@ namespace Fendemex.ComLibrary.Phoenix.Settings {
 
     // add values from given configuration to actual configuration
     public void Add(Configuration configuration, bool overwrite) {
-      XmlNode root1 = configuration.GetNode(MaskRoot, false);
-      if (root1 != null) {
-        XmlNode root2 = GetNode(MaskRoot, true);
-        foreach (XmlNode node1 in root1) {
-          if (node1.Name != "Header") {
+      XmlNode sourceRoot = configuration.GetNode(MaskRoot, false);
+      if (sourceRoot != null) {
+        XmlNode targetRoot = GetNode(MaskRoot, true);
+        foreach (XmlNode sourceChild in sourceRoot) {
+          if (sourceChild.Name != "Header") {
             // SelectSingleNode by name takes the first same-named sibling, so repeated siblings in
             // the source all merge into the first one here.
-            XmlNode node2 = root2.SelectSingleNode(node1.Name);
-            if (node2 == null) {
-              XmlNode node3 = ImportNode(node1, true);
-              root2.AppendChild(node3);
+            XmlNode targetChild = targetRoot.SelectSingleNode(sourceChild.Name);
+            if (targetChild == null) {
+              XmlNode imported = ImportNode(sourceChild, true);
+              targetRoot.AppendChild(imported);
             }
             else {
-              Add(node1, node2, overwrite);
+              Add(sourceChild, targetChild, overwrite);
             }
           }
         }
@@ -2454,14 +2454,14 @@ namespace Fendemex.ComLibrary.Phoenix.Settings {
           }
         }
       }
-      foreach (XmlNode node1 in srcNode.ChildNodes) {
-        XmlNode node2 = dstNode.SelectSingleNode(node1.Name);
-        if (node2 == null) {
-          XmlNode node3 = ImportNode(node1, true);
-          dstNode.AppendChild(node3);
+      foreach (XmlNode sourceChild in srcNode.ChildNodes) {
+        XmlNode targetChild = dstNode.SelectSingleNode(sourceChild.Name);
+        if (targetChild == null) {
+          XmlNode imported = ImportNode(sourceChild, true);
+          dstNode.AppendChild(imported);
         }
         else {
-          Add(node1, node2, overwrite);
+          Add(sourceChild, targetChild, overwrite);
         }
       }
     }

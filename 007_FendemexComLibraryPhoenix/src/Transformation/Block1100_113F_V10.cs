@@ -24,11 +24,11 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             AddSetting(new BlockElementUInt8(this, 24, "/Configuration/Settings/Profile/Set{0}/Schedule/Time/Minute", 0, 0, 59));
             // The bundle count comes from Size, so changing the record size in the base call
             // changes how many bundle settings exist.
-            for (int num = 0; num < (Size - 25) * 8; num++)
+            for (int bundle = 0; bundle < (Size - 25) * 8; bundle++)
             {
-                int byteOffset = 25 + (num / 8);
-                int bitmask = num % 8;
-                AddSetting(new BlockElementBitfield(this, byteOffset, bitmask, 1, string.Format("/Configuration/Settings/Profile/Set{0}/Bundle{1}", "{0}", num), 0, 0, 1));
+                int byteOffset = 25 + (bundle / 8);
+                int bitShift = bundle % 8;
+                AddSetting(new BlockElementBitfield(this, byteOffset, bitShift, 1, string.Format("/Configuration/Settings/Profile/Set{0}/Bundle{1}", "{0}", bundle), 0, 0, 1));
             }
             AddCapability("/Configuration/Capabilities/Profile/Set/Name/Length", 21);
         }

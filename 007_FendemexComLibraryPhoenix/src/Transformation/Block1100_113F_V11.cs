@@ -27,15 +27,15 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             AddSetting(new BlockElementUInt8(this, 24, "/Configuration/Settings/Profile/Set{0}/Schedule/Time/Minute", 0, 0, 59));
             // Every byte from 25 to the end of the record is bundle bits, so the bundle count
             // follows Size: (57 - 25) * 8 = 256.
-            for (int num = 0; num < (Size - 25) * 8; num++)
+            for (int bundle = 0; bundle < (Size - 25) * 8; bundle++)
             {
                 // Bundle n sits in byte 25 + n / 8, bit n % 8; for example Bundle10 is byte 26,
                 // bit 2.
-                int byteOffset = 25 + (num / 8);
-                int bitmask = num % 8;
+                int byteOffset = 25 + (bundle / 8);
+                int bitShift = bundle % 8;
                 // "{0}" is passed back in so the set index placeholder survives this format call
                 // and only the bundle number is filled in.
-                AddSetting(new BlockElementBitfield(this, byteOffset, bitmask, 1, string.Format("/Configuration/Settings/Profile/Set{0}/Bundle{1}", "{0}", num), 0, 0, 1));
+                AddSetting(new BlockElementBitfield(this, byteOffset, bitShift, 1, string.Format("/Configuration/Settings/Profile/Set{0}/Bundle{1}", "{0}", bundle), 0, 0, 1));
             }
             // Matches the 21-byte name field at offset 0; change both together.
             AddCapability("/Configuration/Capabilities/Profile/Set/Name/Length", 21);
@@ -64,11 +64,11 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             AddSetting(new BlockElementBitfield(this, 22, 6, 1, "/Configuration/Settings/Profile/Set{0}/Schedule/Weekday/Sunday", 0));
             AddSetting(new BlockElementUInt8(this, 23, "/Configuration/Settings/Profile/Set{0}/Schedule/Time/Hour", 0, 0, 23));
             AddSetting(new BlockElementUInt8(this, 24, "/Configuration/Settings/Profile/Set{0}/Schedule/Time/Minute", 0, 0, 59));
-            for (int num = 0; num < (Size - 25) * 8; num++)
+            for (int bundle = 0; bundle < (Size - 25) * 8; bundle++)
             {
-                int byteOffset = 25 + (num / 8);
-                int bitmask = num % 8;
-                AddSetting(new BlockElementBitfield(this, byteOffset, bitmask, 1, string.Format("/Configuration/Settings/Profile/Set{0}/Bundle{1}", "{0}", num), 0, 0, 1));
+                int byteOffset = 25 + (bundle / 8);
+                int bitShift = bundle % 8;
+                AddSetting(new BlockElementBitfield(this, byteOffset, bitShift, 1, string.Format("/Configuration/Settings/Profile/Set{0}/Bundle{1}", "{0}", bundle), 0, 0, 1));
             }
             AddCapability("/Configuration/Capabilities/Profile/Set/Name/Length", 21);
         }
@@ -97,11 +97,11 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             AddSetting(new BlockElementUInt8(this, 23, "/Configuration/Settings/Profile/Set{0}/Schedule/Time/Hour", 0, 0, 23));
             AddSetting(new BlockElementUInt8(this, 24, "/Configuration/Settings/Profile/Set{0}/Schedule/Time/Minute", 0, 0, 59));
             // Size is 33 here, so this yields Bundle0..Bundle63.
-            for (int num = 0; num < (Size - 25) * 8; num++)
+            for (int bundle = 0; bundle < (Size - 25) * 8; bundle++)
             {
-                int byteOffset = 25 + (num / 8);
-                int bitmask = num % 8;
-                AddSetting(new BlockElementBitfield(this, byteOffset, bitmask, 1, string.Format("/Configuration/Settings/Profile/Set{0}/Bundle{1}", "{0}", num), 0, 0, 1));
+                int byteOffset = 25 + (bundle / 8);
+                int bitShift = bundle % 8;
+                AddSetting(new BlockElementBitfield(this, byteOffset, bitShift, 1, string.Format("/Configuration/Settings/Profile/Set{0}/Bundle{1}", "{0}", bundle), 0, 0, 1));
             }
             AddCapability("/Configuration/Capabilities/Profile/Set/Name/Length", 21);
         }

@@ -14,11 +14,11 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             AddSetting(new BlockElementBitfield(this, 21, 1, 1, "/Configuration/Settings/Profile/Set{0}/PriorityScan", 0));
             // There is no schedule in this layout, so bundle byte 22 directly follows the flag
             // byte.
-            for (int num = 0; num < (Size - 22) * 8; num++)
+            for (int bundle = 0; bundle < (Size - 22) * 8; bundle++)
             {
-                int byteOffset = 22 + (num / 8);
-                int bitmask = num % 8;
-                AddSetting(new BlockElementBitfield(this, byteOffset, bitmask, 1, string.Format("/Configuration/Settings/Profile/Set{0}/Bundle{1}", "{0}", num), 0, 0, 1));
+                int byteOffset = 22 + (bundle / 8);
+                int bitShift = bundle % 8;
+                AddSetting(new BlockElementBitfield(this, byteOffset, bitShift, 1, string.Format("/Configuration/Settings/Profile/Set{0}/Bundle{1}", "{0}", bundle), 0, 0, 1));
             }
             AddCapability("/Configuration/Capabilities/Profile/Set/Name/Length", 21);
         }

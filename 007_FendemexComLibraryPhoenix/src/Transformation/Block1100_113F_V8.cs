@@ -15,11 +15,11 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             // Type (bit 0), PriorityScan (bit 1) and AlertMode (bits 2..5, default 0xF) share byte
             // 21; bits 6..7 are unmapped.
             AddSetting(new BlockElementBitfield(this, 21, 2, 4, "/Configuration/Settings/Profile/Set{0}/AlertMode", 0xF, 0, 0xF));
-            for (int num = 0; num < (Size - 22) * 8; num++)
+            for (int bundle = 0; bundle < (Size - 22) * 8; bundle++)
             {
-                int byteOffset = 22 + (num / 8);
-                int bitmask = num % 8;
-                AddSetting(new BlockElementBitfield(this, byteOffset, bitmask, 1, string.Format("/Configuration/Settings/Profile/Set{0}/Bundle{1}", "{0}", num), 0, 0, 1));
+                int byteOffset = 22 + (bundle / 8);
+                int bitShift = bundle % 8;
+                AddSetting(new BlockElementBitfield(this, byteOffset, bitShift, 1, string.Format("/Configuration/Settings/Profile/Set{0}/Bundle{1}", "{0}", bundle), 0, 0, 1));
             }
             AddCapability("/Configuration/Capabilities/Profile/Set/Name/Length", 21);
         }

@@ -12,13 +12,13 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
 			{
 				// Set i lives in byte i/2; even sets use bits 0 to 3, odd sets bits 4 to 7, so set
 				// 5 is byte 2, shift 4.
-				int e = i/2;
-				int s = 4 * (i%2);
+				int byteOffset = i/2;
+				int bitShift = 4 * (i%2);
 				AddSetting(
 					new BlockElementBitfield(
 						this,
-						e,
-						s,
+						byteOffset,
+						bitShift,
 						4,
 						Block.Path("/Configuration/Settings/Bundle/Set{0}/Melody", i),
 						0x00,

@@ -10,13 +10,13 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
 		{
 			for (int i = 0; i < (Size * 2); i++)
 			{
-				int e = i/2;
-				int s = 4 * (i%2);
+				int byteOffset = i/2;
+				int bitShift = 4 * (i%2);
 				AddSetting(
 					new BlockElementBitfield(
 						this,
-						e,
-						s,
+						byteOffset,
+						bitShift,
 						4,
 						Block.Path("/Configuration/Settings/Bundle/Set{0}/Melody", i),
 						0x00,

@@ -21,27 +21,27 @@ internal class Block3000_V1 : Block
 	{
 		// The selected index is a raw byte with no range given here, so the relation check is the
 		// only thing tying it to an available language.
-		AddSetting(new BlockElementUInt8((IBlock)this, 0, "/Configuration/Settings/Language/Selected", 0x00));
+		AddSetting(new BlockElementUInt8(this, 0, "/Configuration/Settings/Language/Selected", 0x00));
 		// Bit n of byte 1 flags language index n; only index 0 is available by default, so the
 		// default selection of 0 points at it.
-		AddSetting(new BlockElementBitfield((IBlock)this, 1, 0, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 0), 1));
-		AddSetting(new BlockElementBitfield((IBlock)this, 1, 1, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 1), 0));
-		AddSetting(new BlockElementBitfield((IBlock)this, 1, 2, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 2), 0));
-		AddSetting(new BlockElementBitfield((IBlock)this, 1, 3, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 3), 0));
-		AddSetting(new BlockElementBitfield((IBlock)this, 1, 4, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 4), 0));
-		AddSetting(new BlockElementBitfield((IBlock)this, 1, 5, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 5), 0));
-		AddSetting(new BlockElementBitfield((IBlock)this, 1, 6, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 6), 0));
-		AddSetting(new BlockElementBitfield((IBlock)this, 1, 7, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 7), 0));
+		AddSetting(new BlockElementBitfield(this, 1, 0, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 0), 1));
+		AddSetting(new BlockElementBitfield(this, 1, 1, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 1), 0));
+		AddSetting(new BlockElementBitfield(this, 1, 2, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 2), 0));
+		AddSetting(new BlockElementBitfield(this, 1, 3, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 3), 0));
+		AddSetting(new BlockElementBitfield(this, 1, 4, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 4), 0));
+		AddSetting(new BlockElementBitfield(this, 1, 5, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 5), 0));
+		AddSetting(new BlockElementBitfield(this, 1, 6, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 6), 0));
+		AddSetting(new BlockElementBitfield(this, 1, 7, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 7), 0));
 		// Byte 2 carries indices 8 to 15 in bits 0 to 7, so index = 8 * (byte - 1) + bit, e.g.
 		// byte 2 bit 3 is index 11.
-		AddSetting(new BlockElementBitfield((IBlock)this, 2, 0, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 8), 0));
-		AddSetting(new BlockElementBitfield((IBlock)this, 2, 1, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 9), 0));
-		AddSetting(new BlockElementBitfield((IBlock)this, 2, 2, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 10), 0));
-		AddSetting(new BlockElementBitfield((IBlock)this, 2, 3, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 11), 0));
-		AddSetting(new BlockElementBitfield((IBlock)this, 2, 4, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 12), 0));
-		AddSetting(new BlockElementBitfield((IBlock)this, 2, 5, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 13), 0));
-		AddSetting(new BlockElementBitfield((IBlock)this, 2, 6, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 14), 0));
-		AddSetting(new BlockElementBitfield((IBlock)this, 2, 7, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 15), 0));
+		AddSetting(new BlockElementBitfield(this, 2, 0, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 8), 0));
+		AddSetting(new BlockElementBitfield(this, 2, 1, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 9), 0));
+		AddSetting(new BlockElementBitfield(this, 2, 2, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 10), 0));
+		AddSetting(new BlockElementBitfield(this, 2, 3, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 11), 0));
+		AddSetting(new BlockElementBitfield(this, 2, 4, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 12), 0));
+		AddSetting(new BlockElementBitfield(this, 2, 5, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 13), 0));
+		AddSetting(new BlockElementBitfield(this, 2, 6, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 14), 0));
+		AddSetting(new BlockElementBitfield(this, 2, 7, 1, string.Format("/Configuration/Settings/Language/Available/Index{0}", 15), 0));
 		// In this version the availability list is reported as not protected.
 		AddCapability("/Configuration/Capabilities/Language/Available/Protected", false);
 	}

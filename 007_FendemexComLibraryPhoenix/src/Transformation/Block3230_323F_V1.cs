@@ -20,7 +20,7 @@ internal class Block3230_323F_V1 : Block
 	{
 		AddSetting(new BlockElementString(this, 0x00, 0x10, "/Configuration/Settings/Feedback/Messaging/Confirmation/Set{0}/Text", string.Empty));
 		// Only bit 0 of byte 0x10 is used, range 0 to 1; tracking is off by default.
-		AddSetting(new BlockElementBitfield((IBlock)this, 0x10, 0, 1, "/Configuration/Settings/Feedback/Messaging/Confirmation/Set{0}/Tracking", 0x00, 0x00, 0x01));
+		AddSetting(new BlockElementBitfield(this, 0x10, 0, 1, "/Configuration/Settings/Feedback/Messaging/Confirmation/Set{0}/Tracking", 0x00, 0x00, 0x01));
 	}
 	#endregion /* Constructor */
 	#region Relation

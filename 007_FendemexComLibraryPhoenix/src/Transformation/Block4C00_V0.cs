@@ -26,17 +26,17 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
 
 		protected override void Relation(Settings.Configuration configuration, StorageBlockDefinition storageDefinition, Report report)
 		{
-			byte squelchValue1, squelchValue2;
-			if (configuration.GetByte("/Configuration/Settings/Analog/Decoder/Squelch/Lower", out squelchValue1) == null &&
-				configuration.GetByte("/Configuration/Settings/Analog/Decoder/Squelch/Upper", out squelchValue2) == null)
+			byte squelchLower, squelchUpper;
+			if (configuration.GetByte("/Configuration/Settings/Analog/Decoder/Squelch/Lower", out squelchLower) == null &&
+				configuration.GetByte("/Configuration/Settings/Analog/Decoder/Squelch/Upper", out squelchUpper) == null)
 			{
 				// Equal squelch values are allowed; only Lower above Upper produces warnings.
-				if (squelchValue1 > squelchValue2)
+				if (squelchLower > squelchUpper)
 				{
 					// Both ends are flagged, each with the range the other value permits: Lower
 					// 140 with Upper 120 reports Lower outside 0..120 and Upper outside 140..255.
-					report.Add(new OutOfRangeIssue(Classification.Warning, "/Configuration/Settings/Analog/Decoder/Squelch/Lower", new[] { 0, squelchValue2 }, squelchValue1));
-					report.Add(new OutOfRangeIssue(Classification.Warning, "/Configuration/Settings/Analog/Decoder/Squelch/Upper", new[] { squelchValue1, 255 }, squelchValue2));
+					report.Add(new OutOfRangeIssue(Classification.Warning, "/Configuration/Settings/Analog/Decoder/Squelch/Lower", new[] { 0, squelchUpper }, squelchLower));
+					report.Add(new OutOfRangeIssue(Classification.Warning, "/Configuration/Settings/Analog/Decoder/Squelch/Upper", new[] { squelchLower, 255 }, squelchUpper));
 				}
 			}
 		}

@@ -31,28 +31,28 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
 		}
 		protected override void Relation(Settings.Configuration configuration, StorageBlockDefinition storageDefinition, Report report)
 		{
-			byte squelchValue1, squelchValue2;
-			if (configuration.GetByte("/Configuration/Settings/Analog/Decoder/ChannelSpacing25kHz/Squelch/Lower", out squelchValue1) == null &&
-				configuration.GetByte("/Configuration/Settings/Analog/Decoder/ChannelSpacing25kHz/Squelch/Upper", out squelchValue2) == null)
+			byte squelchLower, squelchUpper;
+			if (configuration.GetByte("/Configuration/Settings/Analog/Decoder/ChannelSpacing25kHz/Squelch/Lower", out squelchLower) == null &&
+				configuration.GetByte("/Configuration/Settings/Analog/Decoder/ChannelSpacing25kHz/Squelch/Upper", out squelchUpper) == null)
 			{
 				// Only Lower above Upper is a fault here; equal values are accepted.
-				if (squelchValue1 > squelchValue2)
+				if (squelchLower > squelchUpper)
 				{
 					// Lower is reported against 0..Upper and Upper against Lower..255, so the two
 					// warnings always come together.
-					report.Add(new OutOfRangeIssue(Classification.Warning, "/Configuration/Settings/Analog/Decoder/ChannelSpacing25kHz/Squelch/Lower", new[] { 0, squelchValue2 }, squelchValue1));
-					report.Add(new OutOfRangeIssue(Classification.Warning, "/Configuration/Settings/Analog/Decoder/ChannelSpacing25kHz/Squelch/Upper", new[] { squelchValue1, 255 }, squelchValue2));
+					report.Add(new OutOfRangeIssue(Classification.Warning, "/Configuration/Settings/Analog/Decoder/ChannelSpacing25kHz/Squelch/Lower", new[] { 0, squelchUpper }, squelchLower));
+					report.Add(new OutOfRangeIssue(Classification.Warning, "/Configuration/Settings/Analog/Decoder/ChannelSpacing25kHz/Squelch/Upper", new[] { squelchLower, 255 }, squelchUpper));
 				}
 			}
 
 			// Both spacings are checked on their own; one failed read skips only its own pair.
-			if (configuration.GetByte("/Configuration/Settings/Analog/Decoder/ChannelSpacing12kHz/Squelch/Lower", out squelchValue1) == null &&
-				configuration.GetByte("/Configuration/Settings/Analog/Decoder/ChannelSpacing12kHz/Squelch/Upper", out squelchValue2) == null)
+			if (configuration.GetByte("/Configuration/Settings/Analog/Decoder/ChannelSpacing12kHz/Squelch/Lower", out squelchLower) == null &&
+				configuration.GetByte("/Configuration/Settings/Analog/Decoder/ChannelSpacing12kHz/Squelch/Upper", out squelchUpper) == null)
 			{
-				if (squelchValue1 > squelchValue2)
+				if (squelchLower > squelchUpper)
 				{
-					report.Add(new OutOfRangeIssue(Classification.Warning, "/Configuration/Settings/Analog/Decoder/ChannelSpacing12kHz/Squelch/Lower", new[] { 0, squelchValue2 }, squelchValue1));
-					report.Add(new OutOfRangeIssue(Classification.Warning, "/Configuration/Settings/Analog/Decoder/ChannelSpacing12kHz/Squelch/Upper", new[] { squelchValue1, 255 }, squelchValue2));
+					report.Add(new OutOfRangeIssue(Classification.Warning, "/Configuration/Settings/Analog/Decoder/ChannelSpacing12kHz/Squelch/Lower", new[] { 0, squelchUpper }, squelchLower));
+					report.Add(new OutOfRangeIssue(Classification.Warning, "/Configuration/Settings/Analog/Decoder/ChannelSpacing12kHz/Squelch/Upper", new[] { squelchLower, 255 }, squelchUpper));
 				}
 			}
 		}

@@ -33,29 +33,29 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
 		{
 			// The two squelch variables are reused for the 12 kHz pair, so each pair is read fresh
 			// before it is compared.
-			byte squelchValue1, squelchValue2;
-			if (configuration.GetByte("/Configuration/Settings/Analog/Decoder/ChannelSpacing25kHz/Squelch/Lower", out squelchValue1) == null &&
-				configuration.GetByte("/Configuration/Settings/Analog/Decoder/ChannelSpacing25kHz/Squelch/Upper", out squelchValue2) == null)
+			byte squelchLower, squelchUpper;
+			if (configuration.GetByte("/Configuration/Settings/Analog/Decoder/ChannelSpacing25kHz/Squelch/Lower", out squelchLower) == null &&
+				configuration.GetByte("/Configuration/Settings/Analog/Decoder/ChannelSpacing25kHz/Squelch/Upper", out squelchUpper) == null)
 			{
 				// Lower equal to Upper passes; only Lower above Upper raises the pair of warnings.
-				if (squelchValue1 > squelchValue2)
+				if (squelchLower > squelchUpper)
 				{
 					// Each warning gives the bound set by its partner, for example Lower 0x70 with
 					// Upper 0x6E reports Lower outside 0..0x6E.
-					report.Add(new OutOfRangeIssue(Classification.Warning, "/Configuration/Settings/Analog/Decoder/ChannelSpacing25kHz/Squelch/Lower", new[] { 0, squelchValue2 }, squelchValue1));
-					report.Add(new OutOfRangeIssue(Classification.Warning, "/Configuration/Settings/Analog/Decoder/ChannelSpacing25kHz/Squelch/Upper", new[] { squelchValue1, 255 }, squelchValue2));
+					report.Add(new OutOfRangeIssue(Classification.Warning, "/Configuration/Settings/Analog/Decoder/ChannelSpacing25kHz/Squelch/Lower", new[] { 0, squelchUpper }, squelchLower));
+					report.Add(new OutOfRangeIssue(Classification.Warning, "/Configuration/Settings/Analog/Decoder/ChannelSpacing25kHz/Squelch/Upper", new[] { squelchLower, 255 }, squelchUpper));
 				}
 			}
 			
 			// The 12 kHz pair is checked separately, so it can warn even when the 25 kHz pair is
 			// fine.
-			if (configuration.GetByte("/Configuration/Settings/Analog/Decoder/ChannelSpacing12kHz/Squelch/Lower", out squelchValue1) == null &&
-				configuration.GetByte("/Configuration/Settings/Analog/Decoder/ChannelSpacing12kHz/Squelch/Upper", out squelchValue2) == null)
+			if (configuration.GetByte("/Configuration/Settings/Analog/Decoder/ChannelSpacing12kHz/Squelch/Lower", out squelchLower) == null &&
+				configuration.GetByte("/Configuration/Settings/Analog/Decoder/ChannelSpacing12kHz/Squelch/Upper", out squelchUpper) == null)
 			{
-				if (squelchValue1 > squelchValue2)
+				if (squelchLower > squelchUpper)
 				{
-					report.Add(new OutOfRangeIssue(Classification.Warning, "/Configuration/Settings/Analog/Decoder/ChannelSpacing12kHz/Squelch/Lower", new[] { 0, squelchValue2 }, squelchValue1));
-					report.Add(new OutOfRangeIssue(Classification.Warning, "/Configuration/Settings/Analog/Decoder/ChannelSpacing12kHz/Squelch/Upper", new[] { squelchValue1, 255 }, squelchValue2));
+					report.Add(new OutOfRangeIssue(Classification.Warning, "/Configuration/Settings/Analog/Decoder/ChannelSpacing12kHz/Squelch/Lower", new[] { 0, squelchUpper }, squelchLower));
+					report.Add(new OutOfRangeIssue(Classification.Warning, "/Configuration/Settings/Analog/Decoder/ChannelSpacing12kHz/Squelch/Upper", new[] { squelchLower, 255 }, squelchUpper));
 				}
 			}
 		}

@@ -82,12 +82,12 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             // so all lookups stay within this block's set.
             var relativeIndex = RelativeIndex(storageDefinition);
             var undefinedText = string.Empty;
-            string valueString;
-            string valueString2;
+            string apn;
+            string smsNumber;
 
             // A null result from GetString is treated as a successful read. An empty or unreadable
             // APN and SMS number together skip all further checks for this set.
-            if ((configuration.GetString(Path("/Configuration/Settings/Feedback/Messaging/Set{0}/GPRS/APN", relativeIndex), out valueString) == null && !string.IsNullOrEmpty(valueString)) || (configuration.GetString(Path("/Configuration/Settings/Feedback/Messaging/Set{0}/SMS/Number", relativeIndex), out valueString2) == null && !string.IsNullOrEmpty(valueString2)))
+            if ((configuration.GetString(Path("/Configuration/Settings/Feedback/Messaging/Set{0}/GPRS/APN", relativeIndex), out apn) == null && !string.IsNullOrEmpty(apn)) || (configuration.GetString(Path("/Configuration/Settings/Feedback/Messaging/Set{0}/SMS/Number", relativeIndex), out smsNumber) == null && !string.IsNullOrEmpty(smsNumber)))
             {
                 // 0xFF in the confirmation payload is passed as the inactive value. The answer
                 // references are checked only when a payload is configured.

@@ -53,11 +53,11 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             var undefinedReference = false;
             var relativeIndex = RelativeIndex(storageDefinition);
             var undefinedText = string.Empty;
-            uint valueUInt8;
+            uint primaryConnection;
 
             // 0xFF is the default and inactive value of Primary. A failed read or 0xFF skips every
             // check for the set.
-            if ((configuration.GetUInt(Path("/Configuration/Settings/Feedback/Messaging/Set{0}/Connection/Primary", relativeIndex), out valueUInt8) == null) && (valueUInt8 != 0xFF))
+            if ((configuration.GetUInt(Path("/Configuration/Settings/Feedback/Messaging/Set{0}/Connection/Primary", relativeIndex), out primaryConnection) == null) && (primaryConnection != 0xFF))
             {
                 // Primary and Secondary are checked together in a single call, so each is reported
                 // under its own path.

@@ -50,10 +50,10 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             var undefinedReference = false;
             var relativeIndex = RelativeIndex(storageDefinition);
             var undefinedText = string.Empty;
-            uint valueUInt8;
+            uint primaryConnection;
 
             // A failed read of Primary or its inactive value 0xFF skips all checks for the set.
-            if ((configuration.GetUInt(Path("/Configuration/Settings/Feedback/Messaging/Set{0}/Connection/Primary", relativeIndex), out valueUInt8) == null) && (valueUInt8 != 0xFF))
+            if ((configuration.GetUInt(Path("/Configuration/Settings/Feedback/Messaging/Set{0}/Connection/Primary", relativeIndex), out primaryConnection) == null) && (primaryConnection != 0xFF))
             {
                 // This overload checks only the primary connection, because no Secondary setting
                 // exists in this version.

@@ -22,8 +22,8 @@ using Fendemex.ComLibrary.Phoenix.Settings;
 		{
 			// 0xff is passed as the payload index default, which is also the stored default of
 			// Payload/Selected.
-			int? myDefault = 0xff;
-			byte?[] elementdefName = new byte?[] { 0xff };
+			int? inactivePayload = 0xff;
+			byte?[] undefinedPayload = new byte?[] { 0xff };
 			// This reads an Enable path that none of this block's own elements define, so the gate
 			// depends on that setting being present in the configuration.
 			if (BlockRelation.ReferenceActive(configuration, "/Configuration/Settings/Guard/AccidentDetection/Enable"))
@@ -37,7 +37,7 @@ using Fendemex.ComLibrary.Phoenix.Settings;
 					BlockRelation.IndexedReference(configuration, helper, Classification.Error, "/Configuration/Settings/Guard/AccidentDetection/Connection/Selected", "/Configuration/Settings/Feedback/Connection/Set{0}/GPRS/Host", (int?)null, string.Empty);
 					BlockRelation.IndexedReference(configuration, helper, Classification.Error, "/Configuration/Settings/Guard/AccidentDetection/Connection/Selected", "/Configuration/Settings/Feedback/Connection/Set{0}/SMS/Number", (int?)null, string.Empty);
 				}
-				BlockRelation.IndexedReference(configuration, report, Classification.Warning, "/Configuration/Settings/Guard/AccidentDetection/Payload/Selected", "/Configuration/Settings/Feedback/Payload/Set{0}/Data", myDefault, elementdefName);
+				BlockRelation.IndexedReference(configuration, report, Classification.Warning, "/Configuration/Settings/Guard/AccidentDetection/Payload/Selected", "/Configuration/Settings/Feedback/Payload/Set{0}/Data", inactivePayload, undefinedPayload);
 			}
 		}
 	}

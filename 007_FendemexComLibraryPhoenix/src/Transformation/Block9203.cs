@@ -20,20 +20,20 @@ using Fendemex.ComLibrary.Phoenix.Settings;
 		{
 			// 0xff is the payload's stored default and is passed as the default index to the
 			// payload check.
-			int? myDefault = 0xff;
-			byte?[] elementdefName = new byte?[] { 0xff };
+			int? inactivePayload = 0xff;
+			byte?[] undefinedPayload = new byte?[] { 0xff };
 			// For remote query the connection default is 0xff, where the other V0 blocks pass
 			// null. This matches the 255 default of Connection/Selected here.
-			int? intx = 0xff;
-			string strx = string.Empty;
+			int? inactiveConnection = 0xff;
+			string undefinedText = string.Empty;
 			// One shared helper means either a GPRS host or an SMS number in the selected set
 			// satisfies the check.
 			using (var helper = BlockRelation.AtLeast(report, 1, 2))
 			{
-				BlockRelation.IndexedReference(configuration, helper, Classification.Warning, "/Configuration/Settings/Feedback/RemoteQuery/Connection/Selected", "/Configuration/Settings/Feedback/Connection/Set{0}/GPRS/Host", intx, strx);
-				BlockRelation.IndexedReference(configuration, helper, Classification.Warning, "/Configuration/Settings/Feedback/RemoteQuery/Connection/Selected", "/Configuration/Settings/Feedback/Connection/Set{0}/SMS/Number", intx, strx);
+				BlockRelation.IndexedReference(configuration, helper, Classification.Warning, "/Configuration/Settings/Feedback/RemoteQuery/Connection/Selected", "/Configuration/Settings/Feedback/Connection/Set{0}/GPRS/Host", inactiveConnection, undefinedText);
+				BlockRelation.IndexedReference(configuration, helper, Classification.Warning, "/Configuration/Settings/Feedback/RemoteQuery/Connection/Selected", "/Configuration/Settings/Feedback/Connection/Set{0}/SMS/Number", inactiveConnection, undefinedText);
 			}
-			BlockRelation.IndexedReference(configuration, report, Classification.Warning, "/Configuration/Settings/Feedback/RemoteQuery/Payload", "/Configuration/Settings/Feedback/Payload/Set{0}/Data", myDefault, elementdefName);
+			BlockRelation.IndexedReference(configuration, report, Classification.Warning, "/Configuration/Settings/Feedback/RemoteQuery/Payload", "/Configuration/Settings/Feedback/Payload/Set{0}/Data", inactivePayload, undefinedPayload);
 		}
 	}
 

@@ -18,12 +18,12 @@ using Fendemex.ComLibrary.Phoenix.Settings;
 
 		protected override void Relation(Configuration configuration, StorageBlockDefinition storageDefinition, Report report)
 		{
-			int? myDefault = 0xff;
-			byte?[] elementdefName = new byte?[] { 0xff };
+			int? inactivePayload = 0xff;
+			byte?[] undefinedPayload = new byte?[] { 0xff };
 			// A null default leaves no connection index exempt, whereas the payload check below
 			// uses 0xff.
-			int? min = null;
-			string strx = string.Empty;
+			int? inactiveConnection = null;
+			string undefinedText = string.Empty;
 			// The Enable path is not one of this block's elements, so the checks run only if that
 			// setting is present and active.
 			if (BlockRelation.ReferenceActive(configuration, "/Configuration/Settings/Feedback/RemoteTracking/Enable"))
@@ -32,10 +32,10 @@ using Fendemex.ComLibrary.Phoenix.Settings;
 				// to resolve.
 				using (var helper = BlockRelation.AtLeast(report, 1, 2))
 				{
-					BlockRelation.IndexedReference(configuration, helper, Classification.Warning, "/Configuration/Settings/Feedback/RemoteTracking/Connection/Selected", "/Configuration/Settings/Feedback/Connection/Set{0}/GPRS/Host", min, strx);
-					BlockRelation.IndexedReference(configuration, helper, Classification.Warning, "/Configuration/Settings/Feedback/RemoteTracking/Connection/Selected", "/Configuration/Settings/Feedback/Connection/Set{0}/SMS/Number", min, strx);
+					BlockRelation.IndexedReference(configuration, helper, Classification.Warning, "/Configuration/Settings/Feedback/RemoteTracking/Connection/Selected", "/Configuration/Settings/Feedback/Connection/Set{0}/GPRS/Host", inactiveConnection, undefinedText);
+					BlockRelation.IndexedReference(configuration, helper, Classification.Warning, "/Configuration/Settings/Feedback/RemoteTracking/Connection/Selected", "/Configuration/Settings/Feedback/Connection/Set{0}/SMS/Number", inactiveConnection, undefinedText);
 				}
-				BlockRelation.IndexedReference(configuration, report, Classification.Warning, "/Configuration/Settings/Feedback/RemoteTracking/Payload", "/Configuration/Settings/Feedback/Payload/Set{0}/Data", myDefault, elementdefName);
+				BlockRelation.IndexedReference(configuration, report, Classification.Warning, "/Configuration/Settings/Feedback/RemoteTracking/Payload", "/Configuration/Settings/Feedback/Payload/Set{0}/Data", inactivePayload, undefinedPayload);
 			}
 		}
 	}

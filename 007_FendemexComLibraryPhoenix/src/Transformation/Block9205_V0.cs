@@ -19,22 +19,22 @@ using Fendemex.ComLibrary.Phoenix.Settings;
 
 		protected override void Relation(Configuration configuration, StorageBlockDefinition storageDefinition, Report report)
 		{
-			int? myDefault = 0xff;
-			byte?[] elementdefName = new byte?[] { 0xff };
+			int? inactivePayload = 0xff;
+			byte?[] undefinedPayload = new byte?[] { 0xff };
 			// A null default means every connection index is checked, while the payload check
 			// treats 0xff as its default.
-			int? min = null;
-			string strx = string.Empty;
+			int? inactiveConnection = null;
+			string undefinedText = string.Empty;
 			// Connection and payload checks run only while low-battery feedback is enabled.
 			if (BlockRelation.ReferenceActive(configuration, "/Configuration/Settings/Feedback/PowerState/Enable/LowBattery"))
 			{
 				// Host and number share one helper, so the selected set needs only one of them.
 				using (var helper = BlockRelation.AtLeast(report, 1, 2))
 				{
-					BlockRelation.IndexedReference(configuration, helper, Classification.Warning, "/Configuration/Settings/Feedback/PowerState/Connection/Selected", "/Configuration/Settings/Feedback/Connection/Set{0}/GPRS/Host", min, strx);
-					BlockRelation.IndexedReference(configuration, helper, Classification.Warning, "/Configuration/Settings/Feedback/PowerState/Connection/Selected", "/Configuration/Settings/Feedback/Connection/Set{0}/SMS/Number", min, strx);
+					BlockRelation.IndexedReference(configuration, helper, Classification.Warning, "/Configuration/Settings/Feedback/PowerState/Connection/Selected", "/Configuration/Settings/Feedback/Connection/Set{0}/GPRS/Host", inactiveConnection, undefinedText);
+					BlockRelation.IndexedReference(configuration, helper, Classification.Warning, "/Configuration/Settings/Feedback/PowerState/Connection/Selected", "/Configuration/Settings/Feedback/Connection/Set{0}/SMS/Number", inactiveConnection, undefinedText);
 				}
-				BlockRelation.IndexedReference(configuration, report, Classification.Warning, "/Configuration/Settings/Feedback/PowerState/Payload", "/Configuration/Settings/Feedback/Payload/Set{0}/Data", myDefault, elementdefName);
+				BlockRelation.IndexedReference(configuration, report, Classification.Warning, "/Configuration/Settings/Feedback/PowerState/Payload", "/Configuration/Settings/Feedback/Payload/Set{0}/Data", inactivePayload, undefinedPayload);
 			}
 		}
 	}

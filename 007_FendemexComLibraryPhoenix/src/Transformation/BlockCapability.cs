@@ -89,8 +89,8 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
             }
             else if (value is Byte[])
             {
-                Byte[] temp = value as Byte[];
-                configuration.SetBinary(absolutePath, temp, 0, temp.Length);
+                Byte[] bytes = value as Byte[];
+                configuration.SetBinary(absolutePath, bytes, 0, bytes.Length);
             }
             else
             {

@@ -372,9 +372,9 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
 						{
 							report.Add(new UndefinedRelation(classification, connectionPath, "/Configuration/Settings/Connection/Set{0}/BLE/Host"));
 						}
-						ushort ble;
-						if (configuration.GetUInt16(Configuration.BuildPath("/Configuration/Settings/Connection/Set{0}/BLE/Port", connectionNumer), out ble)==null
-						 && ble==0)
+						ushort blePort;
+						if (configuration.GetUInt16(Configuration.BuildPath("/Configuration/Settings/Connection/Set{0}/BLE/Port", connectionNumer), out blePort)==null
+						 && blePort==0)
 						{
 							report.Add(new UndefinedRelation(classification, connectionPath, "/Configuration/Settings/Connection/Set{0}/BLE/Port"));
 						}

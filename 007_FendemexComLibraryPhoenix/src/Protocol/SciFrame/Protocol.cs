@@ -109,10 +109,10 @@ namespace Fendemex.ComLibrary.Phoenix.Protocol.SciFrame
             // Worst case: every body byte and the CRC are escaped to two bytes each, plus the two
             // flags, giving 2 * length + 3 (2 for the CRC and 1 extra for the opening flag) with
             // one byte to spare.
-            byte[] framerx = new byte[buffer.Length * 2 + 3];
-            int o = 0;
+            byte[] escapedFrame = new byte[buffer.Length * 2 + 3];
+            int length = 0;
 
-            framerx[o++] = frameFlagOctet;
+            escapedFrame[length++] = frameFlagOctet;
 
             for (int i = 0; i < buffer.Length; i++)
             {
@@ -123,11 +123,11 @@ namespace Fendemex.ComLibrary.Phoenix.Protocol.SciFrame
                 if ((b == frameFlagOctet) ||
                     (b == frameEscapeOctet))
                 {
-                    framerx[o++] = frameEscapeOctet;
+                    escapedFrame[length++] = frameEscapeOctet;
                     b ^= frameEscapeModifier;
                 }
 
-                framerx[o++] = b;
+                escapedFrame[length++] = b;
             }
 
             // The CRC is computed over the unescaped body, and then escaped itself if it happens
@@ -137,14 +137,14 @@ namespace Fendemex.ComLibrary.Phoenix.Protocol.SciFrame
             if ((crc == frameFlagOctet) ||
                 (crc == frameEscapeOctet))
             {
-                framerx[o++] = frameEscapeOctet;
+                escapedFrame[length++] = frameEscapeOctet;
                 crc ^= frameEscapeModifier;
             }
 
-            framerx[o++] = crc;
-            framerx[o++] = frameFlagOctet;
+            escapedFrame[length++] = crc;
+            escapedFrame[length++] = frameFlagOctet;
 
-            this.connection.TransmitData(framerx, 0, o);
+            this.connection.TransmitData(escapedFrame, 0, length);
 
             if (this.frameTransmited != null)
             {
@@ -248,7 +248,7 @@ namespace Fendemex.ComLibrary.Phoenix.Protocol.SciFrame
                         break;
 
                     case ReceiveStates.Escape:
-                        byteRx = (byte)((int)byteRx ^ frameEscapeModifier);
+                        byteRx = (byte)(byteRx ^ frameEscapeModifier);
                         this.receiveState = ReceiveStates.Data;
                         break;
 

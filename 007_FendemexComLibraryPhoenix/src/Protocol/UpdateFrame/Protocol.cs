@@ -86,15 +86,15 @@ namespace Fendemex.ComLibrary.Phoenix.Protocol.UpdateFrame
                 throw new ProtocolTypeException($"Protocol implementation for '{this.GetProtocolType()}' may not transmit a frame of '{frame.GetProtocolType()}'");
             }
 
-            ProtocolFrame framephoenix = (ProtocolFrame)frame;
+            ProtocolFrame updateFrame = (ProtocolFrame)frame;
             // Layout is id, length, data, check byte. The length goes into one byte, so Count must
             // be 255 or less or the cast truncates it.
-            byte[] buffer = new byte[framephoenix.Count + 3];
-            buffer[0] = (byte)framephoenix.Id;
-            buffer[1] = (byte)framephoenix.Count;
-            System.Array.Copy(framephoenix.Buffer, framephoenix.Offset, buffer, 2, framephoenix.Count);
+            byte[] buffer = new byte[updateFrame.Count + 3];
+            buffer[0] = (byte)updateFrame.Id;
+            buffer[1] = (byte)updateFrame.Count;
+            System.Array.Copy(updateFrame.Buffer, updateFrame.Offset, buffer, 2, updateFrame.Count);
             // The check byte covers the id, the length and the data, that is everything before it.
-            buffer[2 + framephoenix.Count] = CalculateCRC(buffer, 0, framephoenix.Count + 2);
+            buffer[2 + updateFrame.Count] = CalculateCRC(buffer, 0, updateFrame.Count + 2);
 
             this.connection.TransmitData(buffer, 0, buffer.GetLength(0));
 
