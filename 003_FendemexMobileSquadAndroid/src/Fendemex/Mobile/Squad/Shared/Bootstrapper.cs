@@ -263,7 +263,6 @@ namespace Fendemex.Mobile.Squad.Shared
             var network = Locator.Current.GetService<INetwork>();
             var pushNotificationService = Locator.Current.GetService<IPushNotificationService>();
             var pagerManager = Locator.Current.GetService<IPagerManager>();
-            object selectedPager = null;
             var attachedPagers = new ConditionalWeakTable<object, object>();
 
             bluetoothManager.StateChanged += (sender, args) =>
@@ -292,7 +291,6 @@ namespace Fendemex.Mobile.Squad.Shared
             {
                 settings.PagerUUID = args.Pager?.Uuid?.Value;
                 settings.PagerName = args.Pager?.Name;
-                selectedPager = args.Pager;
 
                 if (args.Pager != null && !attachedPagers.TryGetValue(args.Pager, out _))
                 {
@@ -302,13 +300,13 @@ namespace Fendemex.Mobile.Squad.Shared
                     // is the selected one.
                     args.Pager.ModeChanged += (sernder2, args2) =>
                     {
-                        if (!ReferenceEquals(args.Pager, selectedPager)) return;
+                        if (!ReferenceEquals(args.Pager, pagerManager.SelectedPager)) return;
                         MessagingCenter.Send(sernder2, "PAGER_MODE_CHANGED", args2);
                     };
 
                     args.Pager.StateChanged += (sender2, args2) =>
                     {
-                        if (!ReferenceEquals(args.Pager, selectedPager)) return;
+                        if (!ReferenceEquals(args.Pager, pagerManager.SelectedPager)) return;
                         // The serial and pager id are saved only once a connection is made,
                         // because they are read from the connected pager.
                         if (args2.NewState == PagerState.Ready)
