@@ -90,6 +90,17 @@ namespace Fendemex.ComLibrary.Phoenix.Tests
         }
 
         [Fact]
+        public void PowerBlockDefaultsWarnBeforePowerSaveInEachVersion()
+        {
+            foreach (var power in new[] { new StorageBlockDefinition(0x2C00, 0, 32, 0x03), new StorageBlockDefinition(0x2C00, 1, 28, 0x03) })
+            {
+                var configuration = new Configuration();
+                configuration.Default(new List<StorageBlockDefinition> { power }, true);
+                Assert.True(configuration.GetUInt16(Configuration.PathPowerVpowersave) < configuration.GetUInt16(Configuration.PathPowerVwarnLithiumPolymer), "version " + power.Version);
+            }
+        }
+
+        [Fact]
         public void DirectoryFilterKeepsBlocksByAccessFlags()
         {
             var readOnly = new StorageBlockDefinition(0x3800, 19, 11, 0x01);

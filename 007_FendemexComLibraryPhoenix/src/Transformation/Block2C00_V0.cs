@@ -31,7 +31,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
 					18,
 					ByteOrder.BigEndian,
 					@"/Configuration/Settings/Power/Vpowersave",
-					3600
+					3550
 				)
 			);
 
@@ -41,7 +41,7 @@ namespace Fendemex.ComLibrary.Phoenix.Transformation
 					20,
 					ByteOrder.BigEndian,
 					@"/Configuration/Settings/Power/Vwarn/LithiumPolymer",
-					3550
+					3600
 				)
 			);
 
