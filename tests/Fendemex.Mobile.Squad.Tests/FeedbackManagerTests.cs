@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Fendemex.Mobile.Squad.Android.Tests;
 using Fendemex.Mobile.Squad.BusinessLogic.Feedback;
+using Fendemex.Mobile.Squad.BusinessLogic.Settings;
 using Splat;
 using Stubs.AndroidHost;
 using Stubs.Server;
@@ -12,7 +13,7 @@ namespace Fendemex.Mobile.Squad.Tests
 {
     public class FeedbackManagerTests : AppTest
     {
-        private const byte Queued = 0, SentSuccessfully = 1;
+        private const byte Queued = 0, SentSuccessfully = 1, ConnectionError = 177;
 
         private static FeedbackItemDto Stored => Locator.Current.GetService<IFeedbackRepository>().GetAllAsync().Result.SingleOrDefault();
 
@@ -34,6 +35,19 @@ namespace Fendemex.Mobile.Squad.Tests
             Assert.Equal(new[] { SentSuccessfully }, Pager.FeedbackStatuses);
             var sent = Assert.Single(Server.State.Feedback);
             Assert.Equal(("alarm.example", 4711, "Coming, 5 min", Pager.SerialNumber), (sent.Hostname, sent.Port, sent.Payload, sent.PagerSerialNumber));
+        }
+
+        [Fact]
+        public void ReportsAConnectionErrorWhenForwardingTimesOut()
+        {
+            _ = new SquadSettings { FeedbackForwardTimeoutInSeconds = 0 };
+            BootWithReadyPager();
+
+            Pager.SendFeedback("alarm.example", 4711, "Coming, 5 min");
+
+            WaitFor(() => Stored?.ReportedStatus == FeedbackStatus.Timeout, "the timed-out feedback in the database");
+            Assert.Equal(new[] { ConnectionError }, Pager.FeedbackStatuses);
+            Assert.Empty(Server.State.Feedback);
         }
 
         /// <summary>
